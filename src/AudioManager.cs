@@ -33,7 +33,7 @@ public class AudioManager : MonoBehaviour {
 	
 		//music changing
 
-		if (GameManager.ins.state == GameManager.GameState.Menu) {
+		if (GameManager.ins.state == GameManager.GameState.Splash) {
 
 			asource.clip = Songs [0];
 

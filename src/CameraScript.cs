@@ -323,7 +323,7 @@ public class CameraScript : MonoBehaviour {
 		} else if (GameManager.ins.state == GameManager.GameState.End) {
 			you.SetActive (false);
 			if (player.astate == PlayerScript.ActiveStatus.Won) {
-				if (GameManager.ins.circ == GameManager.Circumstance.Normal) {
+				if (GameManager.ins.circ == GameManager.Circumstance.Fine) {
 					endTimer += Time.deltaTime;
 					// With restartTimer at 0 the letterbox bars sit wide (y 4.07 / -4.27).
 					// Otherwise they close in to y 2 / -2 and are raised in sorting order per

@@ -43,7 +43,7 @@ public class CanvasScript : MonoBehaviour {
 	void Update () {
 		// The banner sprite is picked from circumstances by index, so the array needs at least
 		// three entries in NoSpecial, Overtime, SuddenDeath order.
-		if (GM.circ == GameManager.Circumstance.NoSpecial) {
+		if (GM.circ == GameManager.Circumstance.Fine) {
 			readyText.sprite = circumstances [0];
 		} else if (GM.circ == GameManager.Circumstance.Overtime) {
 			readyText.sprite = circumstances[1];
@@ -64,7 +64,7 @@ public class CanvasScript : MonoBehaviour {
 
 		if (GM.state == GameManager.GameState.End) {
 			gameTimerText.text = string.Empty;
-			if (GM.circ == GameManager.Circumstance.NoSpecial) {
+			if (GM.circ == GameManager.Circumstance.Fine) {
 				readyText.enabled = false;
 			} else if (GM.circ == GameManager.Circumstance.SuddenDeath) {
 				readyText.enabled = true;
@@ -99,7 +99,7 @@ public class CanvasScript : MonoBehaviour {
 			}
 		}
 
-		if (GM.state == GameManager.GameState.Title) {
+		if (GM.state == GameManager.GameState.Splash) {
 			Border.enabled = false;
 			Norths.SetActive (false);
 			// The stopwatch parts are switched off together with stopWatch[0], so that one image

@@ -234,7 +234,7 @@ public class Grid : MonoBehaviour {
 					}
 				}
 			}
-		} else if (GameManager.ins.map == GameManager.Map.Countryside) {
+		} else if (GameManager.ins.map == GameManager.Map.Procedural) {
 
 			// Water and rock picks stay in 2..width-3 and 2..length-3, off the outer two rings.
 			for (int d = 0; d < rivNum; d++) {
@@ -352,17 +352,17 @@ public class Grid : MonoBehaviour {
 			}
 		}
 		}
-		// Poison also retags Birds tiles, so it must follow runBirds. Countryside maps always get
+		// Poison also retags Birds tiles, so it must follow runBirds. Procedural maps always get
 		// three birds and three brambles.
 		if (!exec) {
-			if (GameManager.ins.map == GameManager.Map.Countryside) {
+			if (GameManager.ins.map == GameManager.Map.Procedural) {
 				runBirds (3);
 			} else {
 				runBirds (birdNum);
 			}
 			}
 		if (brambles&&!Bexec) {
-			if (GameManager.ins.map == GameManager.Map.Countryside) {
+			if (GameManager.ins.map == GameManager.Map.Procedural) {
 				runBrambles (3);
 			} else {
 				runBrambles (brambleNum);

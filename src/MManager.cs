@@ -29,7 +29,7 @@ public class MManager : MonoBehaviour {
 				int a = GameManager.ins.mapWidth - 1;
 				int b = GameManager.ins.mapHeight - 1;
 
-			if (GameManager.ins.map == GameManager.Map.Handmade || GameManager.ins.map == GameManager.Map.Countryside) {
+			if (GameManager.ins.map == GameManager.Map.Handmade || GameManager.ins.map == GameManager.Map.Procedural) {
 				// The first round always uses the same layout and facings. Later rounds draw
 				// mapStart from 2 to 6.
 				if (GameManager.ins.currentRound == 0) {

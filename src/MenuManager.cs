@@ -265,7 +265,7 @@ public class MenuManager : Menu {
 			input1 = GameManager.ins.input1;
 			input2 = GameManager.ins.input2;
 
-			if (GameManager.ins.state == GameManager.GameState.Menu) {
+			if (GameManager.ins.state == GameManager.GameState.Splash) {
 				if (camMoving || camMovingStat) {
 					MoveCam ();
 				} else if (!camMoving && !camMovingStat) {
@@ -1852,6 +1852,25 @@ public class MenuManager : Menu {
 	/// </summary>
 	static int onedx = 2,twodx = 0;
 
+
+	/// <summary>
+	/// Binds the next key newly pressed to a row of the bindings tab (1..6 as instText lists
+	/// them) for that controller, reloads the controller and closes the overlay.
+	/// </summary>
+	void chooseKey (int row, Controller ctrl) {
+		string[] rows = { "Attack", "Charge", "Ability", "Zoom", "Shake", "Cancel" };
+		if (row < 1 || row > rows.Length)
+			return;
+		foreach (KeyCode key in System.Enum.GetValues (typeof(KeyCode))) {
+			if (key != KeyCode.None && Input.GetKeyDown (key)) {
+				PlayerPrefs.SetInt (rows [row - 1] + ctrl.id, (int)key);
+				ctrl.Start ();
+				choseKey = true;
+				Overlay.enabled = false;
+				return;
+			}
+		}
+	}
 
 	//for controls keys selection
 	public bool choseKey = true;

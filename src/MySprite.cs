@@ -1037,11 +1037,11 @@ public class mySprite : MonoBehaviour {
 			// Tinting is only changed while the passive state is Normal. Other states keep
 			// whatever color they last had. Alpha is copied from the current color, so fades still
 			// work.
-			if (player.visibility == 0 && player.pstate == PlayerScript.PassiveStatus.Normal) {
+			if (player.visibility == 0 && player.pstate == PlayerScript.PassiveStatus.Fine) {
 					foreach(SpriteRenderer a in srenders){
 							a.color = new Color(0.6f,0.6f,0.6f,a.color.a);
 					}
-			} else if (player.visibility != 0 && player.pstate == PlayerScript.PassiveStatus.Normal) {
+			} else if (player.visibility != 0 && player.pstate == PlayerScript.PassiveStatus.Fine) {
 					foreach(SpriteRenderer a in srenders){
 							a.color = new Color(1,1,1,a.color.a);
 					}

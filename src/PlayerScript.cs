@@ -1495,7 +1495,7 @@ public class PlayerScript : InGameBehaviour
                         }
                     }
 
-                    if (GM.mode == GameManager.GameMode.Hunt)
+                    if (GM.mode == GameManager.GameMode.Normal)
                     {
                         if (knifeUp >= readySpeed && pstate != PassiveStatus.Bleeding)
                         {

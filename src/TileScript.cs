@@ -86,7 +86,7 @@ public class TileScript : MonoBehaviour {
 			}//end i for
 			bloodied = false;
 			ready = false;
-			if(GameManager.ins.map == GameManager.MapSeason.Spring){
+			if(GameManager.ins.map == GameManager.Map.Procedural){
 				// About a one in eleven chance, since only 10 of 0 to 10 passes.
 				int x = Random.Range (0, 11);
 				if(x == 10){
@@ -142,7 +142,7 @@ public class TileScript : MonoBehaviour {
 				renderers2[6].sortingOrder = (level2*10)+9;
 				renderers2[10].sortingOrder = (level2*10)+9;
 			}//end level2 > 0
-			if(GM.map == GameManager.MapSeason.Spring){
+			if(GM.map == GameManager.Map.Procedural){
 				int sh = Random.Range(0, 3);
 				shadowRenderer1.enabled = true;
 				shadowRenderer2.enabled = true;
@@ -167,7 +167,7 @@ public class TileScript : MonoBehaviour {
 			brushFront2.sortingOrder = (level2*10)+10;
 			// Decorated blocks show in hide-and-seek mode or on the Spring map; in normal mode
 			// every sprite renderer in the block is hidden.
-			if(GM.mode == GameManager.GameMode.HideSeek || GM.map == GameManager.MapSeason.Spring){
+			if(GM.mode == GameManager.GameMode.HideSeek || GM.map == GameManager.Map.Procedural){
 				if(!special){
 					// Normal blocks need at least 28 sprites in bushes; special blocks need at
 					// least 6 in specialSprites.

@@ -23,7 +23,7 @@ public class UICamScript : MonoBehaviour {
     {
 		// Title and Setup4 snap the panels to their closed positions, so a later Prepare always
 		// slides them out from the same place.
-		if(GameManager.ins.state == GameManager.GameState.Title)
+		if(GameManager.ins.state == GameManager.GameState.Splash)
         {
             bottom.enabled = false;
             top.enabled = false;

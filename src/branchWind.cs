@@ -13,7 +13,7 @@ public class branchWind : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (GameManager.ins.state == GameManager.GameState.Play) {
+		if (GameManager.ins.state == GameManager.GameState.Game) {
 			// Adds the change in the sine between the previous frame and this one, so position
 			// drifts back and forth around its start instead of accumulating; amplitude 0.04 gives
 			// a sway of at most 0.08 units end to end.

@@ -1,0 +1,175 @@
+// Stand-in for the Unity engine's rendering, animation, audio and 2D physics components and
+// assets (UnityEngine). Renderers, cameras and audio keep their state (sprite, colour, order,
+// enabled, rect, clip, volume, what plays) and draw or sound nothing. Animation and Animator
+// record the clip that plays and for how long; AudioSource records what it plays.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>Placeholder art: a sprite with a name and no pixels.</summary>
+	public class Sprite : Object { }
+	public class Texture2D : Object { }
+	public class GUISkin : Object { }
+	public class Material : Object { public int renderQueue; }
+
+	public class AudioClip : Object
+	{
+		/// <summary>Seconds the clip lasts; placeholder clips are silent for this long.</summary>
+		public float length = 1f;
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length = 0.5f;
+	}
+
+	public class Renderer : Component
+	{
+		bool enabledFlag = true;
+		public bool enabled { get { return enabledFlag; } set { enabledFlag = value; } }
+		public int sortingOrder;
+		Material[] materialArray = { new Material() };
+		public Material[] materials
+		{
+			get
+			{
+				Material[] own = new Material[materialArray.Length];
+				for (int i = 0; i < own.Length; i++) own[i] = new Material { name = materialArray[i].name + " (Instance)", renderQueue = materialArray[i].renderQueue };
+				return materialArray = own;
+			}
+		}
+	}
+
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+		public Color color = Color.white;
+	}
+
+	public class LineRenderer : Renderer
+	{
+		public Vector3[] positions = new Vector3[2];
+		public void SetPosition(int index, Vector3 position)
+		{
+			if (index >= positions.Length) Array.Resize(ref positions, index + 1);
+			positions[index] = position;
+		}
+	}
+
+	public class Camera : Behaviour
+	{
+		public Rect rect = new Rect(0, 0, 1, 1);
+		public float orthographicSize = 5f;
+		public float depth;
+
+		// Orthographic projection onto this camera's viewport, as Unity's 2D cameras do.
+		float HalfHeight { get { return orthographicSize; } }
+		float HalfWidth { get { return orthographicSize * (Screen.width * rect.width) / Math.Max(1f, Screen.height * rect.height); } }
+
+		public Vector3 WorldToViewportPoint(Vector3 p)
+		{
+			Vector3 c = transform.position;
+			return new Vector3((p.x - c.x) / (2f * HalfWidth) + 0.5f, (p.y - c.y) / (2f * HalfHeight) + 0.5f, p.z - c.z);
+		}
+		public Vector3 ViewportToWorldPoint(Vector3 v)
+		{
+			Vector3 c = transform.position;
+			return new Vector3(c.x + (v.x - 0.5f) * 2f * HalfWidth, c.y + (v.y - 0.5f) * 2f * HalfHeight, c.z + v.z);
+		}
+	}
+
+	public class TextMesh : Component
+	{
+		public string text;
+		public Color color = Color.white;
+	}
+
+	/// <summary>Legacy animation: plays clips by name; a clip plays for its length, then stops.</summary>
+	public class Animation : Behaviour
+	{
+		/// <summary>The clips this object has, by name; a name it lacks gets a placeholder clip.</summary>
+		public List<AnimationClip> clips = new List<AnimationClip>();
+		public string playing;
+		float startedAt;
+		float length;
+
+		AnimationClip Clip(string name)
+		{
+			foreach (AnimationClip c in clips) if (c.name == name) return c;
+			AnimationClip made = new AnimationClip { name = name };
+			clips.Add(made);
+			return made;
+		}
+
+		public bool isPlaying { get { return playing != null && Time.time - startedAt < length; } }
+
+		public bool Play(string animation)
+		{
+			if (playing == animation && isPlaying) return true;
+			playing = animation;
+			startedAt = Time.time;
+			length = Clip(animation).length;
+			return true;
+		}
+		public bool Play() { return playing != null && Play(playing); }
+		public void CrossFade(string animation, float fadeLength) { Play(animation); }
+		public void CrossFade(string animation) { Play(animation); }
+		public void Stop() { playing = null; }
+	}
+
+	/// <summary>Mecanim animator: records the state played and the triggers set.</summary>
+	public class Animator : Behaviour
+	{
+		public string state;
+		public readonly HashSet<string> triggers = new HashSet<string>();
+		public void Play(string stateName) { state = stateName; }
+		public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
+		public void SetTrigger(string name) { triggers.Add(name); }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float emissionRate = 10f;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		float endsAt = float.MinValue;
+		/// <summary>Called when a clip starts or a one-shot fires, so the host can show it.</summary>
+		public static Action<AudioSource, AudioClip, bool> Played;
+
+		public bool isPlaying { get { return clip != null && Time.time < endsAt; } }
+		public void Play()
+		{
+			if (clip == null) return;
+			endsAt = loop ? float.MaxValue : Time.time + clip.length;
+			Played?.Invoke(this, clip, false);
+		}
+		public void Stop() { endsAt = float.MinValue; }
+		public void PlayOneShot(AudioClip oneShot) { if (oneShot != null) Played?.Invoke(this, oneShot, true); }
+	}
+
+	/// <summary>A 2D trigger area: a box of size (in local units) around the object's position.</summary>
+	public class Collider2D : Behaviour
+	{
+		public Vector2 size = new Vector2(1f, 1f);
+		public Vector2 offset;
+		public bool isTrigger = true;
+
+		internal bool Overlaps(Collider2D other)
+		{
+			Vector2 a = Center, b = other.Center, ea = Extents, eb = other.Extents;
+			return Math.Abs(a.x - b.x) < ea.x + eb.x && Math.Abs(a.y - b.y) < ea.y + eb.y;
+		}
+		Vector2 Center { get { return transform.TransformPoint(new Vector3(offset.x, offset.y, 0)); } }
+		Vector2 Extents
+		{
+			get { Vector3 s = transform.lossyScale; return new Vector2(Math.Abs(size.x * s.x) / 2f, Math.Abs(size.y * s.y) / 2f); }
+		}
+	}
+}
