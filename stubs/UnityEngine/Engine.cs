@@ -139,7 +139,9 @@ namespace UnityEngine
 
 		internal static void LogException(Exception e)
 		{
-			Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+			// The script's own frame, as Unity's console shows it first.
+			string at = (e.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("at ")) ?? "";
+			Log(e.GetType().Name + ": " + e.Message + " " + at);
 		}
 
 		// ---- coroutines ----

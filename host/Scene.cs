@@ -1,0 +1,294 @@
+// The host's scene: the objects the scripts find by name or tag, with the components and
+// inspector fields they use, and the prefabs they instantiate (shared/SCENE.md). Art is blank.
+using UnityEngine;
+using UnityEngine.UI;
+using static Placeholders;
+
+public static class Scene
+{
+	// Order of GameManager's per-character arrays and of the Power enum.
+	static readonly string[] characters = { "Hunter", "Kid", "Mechanic", "Hitwoman", "Matador", "Botanist" };
+
+	public static void Build()
+	{
+		GameObject gmObj = Obj("_GameManager");
+		GameManager gm = Add<GameManager>(gmObj);
+		GameObject amObj = Obj("_AudioManager");
+		Add<AudioSource>(amObj);
+		AudioManager audio = Fill(Add<AudioManager>(amObj), "Songs=2");
+		foreach (AudioClip song in audio.Songs) song.length = 180f;
+		gm.audioManager = amObj;
+
+		GameObject[] menus = {
+			Obj("MainMenu"), Obj("CharMenu"), Obj("ModeMenu"), Obj("CtrlMenu"), Obj("CreditMenu")
+		};
+		gm.MainMenu = menus;
+		GameObject menuCamera = Obj("MenuCamera");
+		Add<Camera>(menuCamera);
+		gm.roundNum = 3;
+		gm.timeNum = 60;
+		gm.turnSpeed = 1;
+		gm.charObjs = new GameObject[6];
+		gm.shadowObjs = new GameObject[6];
+		gm.cameraObjs1 = new GameObject[6];
+		gm.cameraObjs2 = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			gm.charObjs[i] = Engine.MakeAsset(() => Character(i));
+			gm.shadowObjs[i] = Engine.MakeAsset(() => Shadow(i));
+			gm.cameraObjs1[i] = Engine.MakeAsset(() => PlayerCamera(1, i));
+			gm.cameraObjs2[i] = Engine.MakeAsset(() => PlayerCamera(2, i));
+		}
+
+		GameObject mgmt = Obj("MGMT");
+		MManager mm = Add<MManager>(mgmt);
+		mm.randomOri = true;
+		mm.Rotations = new[] {
+			Quaternion.Euler(0, 0, 0), Quaternion.Euler(0, 0, 90), Quaternion.Euler(0, 0, 180), Quaternion.Euler(0, 0, 270)
+		};
+		World(mm);
+
+		PlayerScript p1 = Player(1), p2 = Player(2);
+		Menu(menuCamera, p1.GetComponent<Controller>(), p2.GetComponent<Controller>());
+
+		GameObject bush = Obj("PauseBush", null, "Bush");
+		Add<Image>(bush).enabled = false;
+		Add<Image>(Obj("BackToMenu")).enabled = false;
+		Add<Image>(Obj("Ctrl")).enabled = false;
+		Add<SpriteRenderer>(Obj("Dark")).enabled = false;
+		Add<PauseMenu>(Obj("PauseMenu"));
+
+		GameObject canvas = Obj("Canvas");
+		Add<Image>(Obj("Border", canvas));
+		Fill(Add<CanvasScript>(canvas), "circumstances=3", "stopWatch=4", "inst=6");
+		GameObject uiCam = Obj("UICamera");
+		Add<Camera>(uiCam);
+		Fill(Add<UICamScript>(uiCam), "results=3", "numbers=3", "arms=6");
+		for (int id = 1; id <= 2; id++)
+		{
+			Score1 score = Add<Score1>(Obj("Score" + id, uiCam));
+			score.id = id;
+			Fill(score, "ticks=20", "decSigns=2");
+			FogScript fog = Add<FogScript>(Obj("Fog" + id));
+			fog.id = id;
+			fog.mm = mm;
+		}
+		Add<TextMesh>(Add<TimerText>(Obj("TimerText")).gameObject);
+		GameObject steam = Obj("Steam");
+		Add<SteamManager>(steam);
+		Add<SteamScript>(steam);
+	}
+
+	static void Menu(GameObject menuCamera, Controller c1, Controller c2)
+	{
+		GameObject obj = Obj("MenuManager");
+		MenuManager menu = Add<MenuManager>(obj);
+		menu.menuCam = menuCamera.GetComponent<Camera>();
+		menu.p1ctrl = c1;
+		menu.p2ctrl = c2;
+		menu.instBoxPos = new Vector3[7];
+		menu.chars1 = new GameObject[6];
+		menu.chars2 = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			Add<SpriteRenderer>(Add<Animation>(Obj("chars1_" + i, obj)).gameObject);
+			menu.chars1[i] = obj.transform.Find("chars1_" + i).gameObject;
+			Add<SpriteRenderer>(Add<Animation>(Obj("chars2_" + i, obj)).gameObject);
+			menu.chars2[i] = obj.transform.Find("chars2_" + i).gameObject;
+		}
+		menu.SoundFX = new AudioSource[5];
+		for (int i = 0; i < 5; i++) menu.SoundFX[i] = Add<AudioSource>(Obj("SoundFX" + i, obj));
+		Fill(menu, "flags1=3", "flags2=3", "charObjs1=6", "charObjs2=6", "instPile=7", "abilities=6",
+			"styleText=6", "shadows=2");
+	}
+
+	static PlayerScript Player(int id)
+	{
+		GameObject obj = Obj("Player" + id, null, "Player" + id);
+		Controller ctrl = Add<Controller>(obj);
+		ctrl.id = id;
+		PlayerScript ps = Add<PlayerScript>(obj);
+		ps.enabled = false;
+		ps.id = id;
+		ps.eid = 3 - id;
+		ps.rewiredID = id - 1;
+		ps.attackLasts = 0.3f;
+		GameObject mySound = Obj("mySound", obj);
+		ps.mySound = Add<SpriteRenderer>(mySound);
+		Fill(Add<Listen>(mySound), "kidSound=3");
+		Fill(ps, "ouches=5", "taunts=6");
+		AbilityScript abil = Add<AbilityScript>(obj);
+		abil.dogObj = Engine.MakeAsset(Dog);
+		abil.flashObj = Engine.MakeAsset(() => AbilityObject(abilObjScript.objectType.Flashbang));
+		abil.bullObj = Engine.MakeAsset(() => AbilityObject(abilObjScript.objectType.Bull));
+		abil.fernObj = Engine.MakeAsset(() => AbilityObject(abilObjScript.objectType.Fern));
+		Collision col = Add<Collision>(obj);
+		col.me = ps;
+		col.ripple = Engine.MakeAsset(Ripple);
+		Add<Collider2D>(obj).size = new Vector2(0.3f, 0.3f);
+		Add<SoundScript>(obj);
+		return ps;
+	}
+
+	static void World(MManager mm)
+	{
+		GameObject obj = Obj("World");
+		Grid grid = Add<Grid>(obj);
+		grid.mgmt = mm;
+		grid.rivNum = 2;
+		grid.rockNum = 3;
+		grid.birdNum = 3;
+		grid.brambleNum = 3;
+		grid.brambles = true;
+		grid.tile = Engine.MakeAsset(() => Tile("tile", "Tile", TileScript.TType.Grass));
+		grid.tile2 = Engine.MakeAsset(() => Tile("tile2", "Tile", TileScript.TType.Grass));
+		grid.tile3 = Engine.MakeAsset(() => Tile("tile3", "Tile", TileScript.TType.Grass));
+		grid.block = Engine.MakeAsset(() => Tile("block", "Block", TileScript.TType.Block));
+		grid.river = Engine.MakeAsset(() =>
+		{
+			GameObject r = Obj("river", null, "River");
+			Add<SpriteRenderer>(r);
+			Add<Collider2D>(r);
+			return r;
+		});
+		grid.Rock1 = Engine.MakeAsset(() => Fill(Add<River3Rocks>(Obj("Rock1"))).gameObject);
+		grid.Rock2 = Engine.MakeAsset(() =>
+		{
+			GameObject r = Obj("Rock2");
+			Add<Rocks2>(r);
+			Add<SpriteRenderer>(Obj("Rock2", r));
+			Add<SpriteRenderer>(Obj("Rock3", r));
+			Add<RockRender>(r);
+			return r;
+		});
+		grid.Shadows1 = new GameObject[4];
+		grid.Shadows2 = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			grid.Shadows1[i] = Engine.MakeAsset(() => Add<SpriteRenderer>(Obj("Shadows1_" + i)).gameObject);
+			grid.Shadows2[i] = Engine.MakeAsset(() => Add<SpriteRenderer>(Obj("Shadows2_" + i)).gameObject);
+		}
+		GameObject swamp = Obj("swampStuff", obj);
+		for (int i = 1; i <= 2; i++) Add<swampScript>(Obj("swamp" + i, swamp)).id = i;
+		swamp.SetActive(false);
+		grid.swampStuff = swamp;
+	}
+
+	static GameObject Tile(string name, string tag, TileScript.TType type)
+	{
+		GameObject obj = Obj(name, null, tag);
+		TileScript ts = Add<TileScript>(obj);
+		ts.tileType = type;
+		ts.tileAnim = Add<Animation>(obj);
+		ts.a0to1 = "021";
+		ts.a1to2 = "122";
+		ts.a2to3 = "223";
+		int pieces = type == TileScript.TType.Block ? 5 : 14;
+		ts.BirdObj = Engine.MakeAsset(() =>
+		{
+			BirdScript birds = Fill(Add<BirdScript>(Obj("BirdObj")), "birds=3", "burds=5");
+			birds.fly = true;
+			return birds.gameObject;
+		});
+		Fill(ts, "renderers=" + pieces, "renderers2=" + pieces, "bushes=28", "specialSprites=6", "tells=38",
+			"shadowSprites=3", "GrassStates1=4", "GrassStates2=4", "Brambles=2");
+		Add<Collider2D>(obj).size = new Vector2(0.9f, 0.9f);
+		return obj;
+	}
+
+	static GameObject Character(int index)
+	{
+		GameObject obj = Obj(characters[index]);
+		Add<Animation>(obj);
+		mySprite sprite = Add<mySprite>(obj);
+		sprite.ch = (mySprite.Character)index;
+		string[] sizes = {
+			"heads=12,SLeft=4,SRight=4,SUp=4,SDown=4,ETC=4,bodies=2,rarms=2,rhands=2,larms=2,lhands=2",
+			"heads=7,ETC=1,SUp=2,SDown=3",
+			"heads=14,ETC=4,mechanicAbility=7,SLeft=4,SRight=4,SUp=3,SDown=4",
+			"heads=4,rhands=4,SUp=2,SDown=2",
+			"heads=8,ETC=3,SLeft=3,SRight=3,SUp=2,SDown=2",
+			"heads=8,ETC=2,SUp=2,SDown=2",
+		};
+		Fill(sprite, sizes[index].Split(','));
+		WinScript win = Add<WinScript>(Obj("Win", obj));
+		win.spriteScript = sprite;
+		Fill(win, "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
+		if (index == 3)
+		{
+			shootScript shoot = Add<shootScript>(Obj("Shoot", obj));
+			shoot.spriteScript = sprite;
+			Fill(shoot, "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
+		}
+		return obj;
+	}
+
+	static GameObject Shadow(int index)
+	{
+		GameObject obj = Obj(characters[index] + "Shadow");
+		myShadow shadow = Add<myShadow>(obj);
+		shadow.ch = (myShadow.Character)index;
+		shadow.myAnim = Add<Animation>(obj);
+		Fill(shadow, "srenderers=2");
+		return obj;
+	}
+
+	static GameObject PlayerCamera(int id, int index)
+	{
+		GameObject obj = Obj("Player" + id + "Cam");
+		Add<Camera>(obj);
+		CameraScript cam = Add<CameraScript>(obj);
+		cam.id = id;
+		Add<ColorCorrectionCurves>(obj);
+		Add<SpriteRenderer>(Obj("Black", obj));
+		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "icons=3");
+		GameObject vis = Obj("VisibilityIcon", obj);
+		Add<Animation>(vis);
+		Add<SpriteRenderer>(vis);
+		Add<VisibilityIconScript>(vis);
+		Fill(cam, "roles=2", "bodySwap=4", "HSprites=4", "KSprites=2", "MSprites=2", "CSprites=2", "MatSprites=2", "BSprites=2");
+		return obj;
+	}
+
+	static GameObject Dog()
+	{
+		GameObject obj = Obj("dog");
+		Add<Animation>(obj);
+		Add<AudioSource>(obj);
+		Add<LineRenderer>(obj);
+		DogScript dog = Add<DogScript>(obj);
+		GameObject rippler = Obj("dogRipple", obj);
+		dogRipple dr = Add<dogRipple>(rippler);
+		dr.script = dog;
+		dr.ripple = Engine.MakeAsset(Ripple);
+		Add<Collider2D>(rippler).size = new Vector2(0.3f, 0.3f);
+		Fill(dog, "myRenderers=5", "barkSprites=7");
+		Add<Collider2D>(obj).size = new Vector2(0.3f, 0.3f);
+		return obj;
+	}
+
+	static GameObject AbilityObject(abilObjScript.objectType ability)
+	{
+		GameObject obj = Obj(ability.ToString());
+		Add<SpriteRenderer>(obj);
+		abilObjScript script = Add<abilObjScript>(obj);
+		script.obj = ability;
+		if (ability == abilObjScript.objectType.Bull) Add<Animator>(obj);
+		else
+		{
+			GameObject particles = Obj("Particles", obj);
+			Add<ParticleSystem>(particles);
+			Add<Renderer>(particles);
+			if (ability == abilObjScript.objectType.Flashbang) Add<ParticleSortingLayerFix>(particles);
+		}
+		return obj;
+	}
+
+	static GameObject Ripple()
+	{
+		GameObject obj = Obj("ripple");
+		Add<RippleScript>(obj);
+		Add<SpriteRenderer>(Obj("ring", obj));
+		return obj;
+	}
+}
