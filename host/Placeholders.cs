@@ -19,19 +19,20 @@ public static class Placeholders
 	public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
 
 	/// <summary>
-	/// Fills every inspector field of c that is still empty. Arrays get the lengths given as
-	/// "name=length"; an array not named keeps what it has.
+	/// Fills the named inspector fields of c that are still empty, as the scene assigns them: a
+	/// name alone for one object, "name=length" for an array of that length.
 	/// </summary>
-	public static T Fill<T>(T c, params string[] arrays) where T : Component
+	public static T Fill<T>(T c, params string[] fields) where T : Component
 	{
-		var lengths = arrays.Select(a => a.Split('=')).ToDictionary(a => a[0], a => int.Parse(a[1]));
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		foreach (string spec in fields)
 		{
-			if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector))) continue;
+			string[] parts = spec.Split('=');
+			FieldInfo f = c.GetType().GetField(parts[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				?? throw new ArgumentException(c.GetType().Name + " has no field " + parts[0]);
 			Type type = f.FieldType;
-			if (type.IsArray)
+			if (parts.Length == 2)
 			{
-				if (!lengths.TryGetValue(f.Name, out int n)) continue;
+				int n = int.Parse(parts[1]);
 				Array old = (Array)f.GetValue(c);
 				Array arr = Array.CreateInstance(type.GetElementType(), n);
 				for (int i = 0; i < n; i++)
@@ -42,10 +43,7 @@ public static class Placeholders
 				f.SetValue(c, arr);
 			}
 			else if (f.GetValue(c) == null || (f.GetValue(c) is UnityEngine.Object o && o == null))
-			{
-				object made = Make(type, f.Name, c.gameObject);
-				if (made != null) f.SetValue(c, made);
-			}
+				f.SetValue(c, Make(type, f.Name, c.gameObject));
 		}
 		return c;
 	}

@@ -49,6 +49,14 @@ public static class Scene
 		World(mm);
 
 		PlayerScript p1 = Player(1), p2 = Player(2);
+		for (int id = 1; id <= 2; id++)
+		{
+			SoundScript sound = Add<SoundScript>(Obj("Sound" + id));
+			sound.id = id;
+			sound.P1 = p1.gameObject;
+			sound.P2 = p2.gameObject;
+			Fill(sound, "GrassSource", "ActionSource", "grass_walk", "grass_kill", "attackFX=7", "prepareFX=7", "whistle");
+		}
 		Menu(menuCamera, p1.GetComponent<Controller>(), p2.GetComponent<Controller>());
 
 		GameObject bush = Obj("PauseBush", null, "Bush");
@@ -56,14 +64,18 @@ public static class Scene
 		Add<Image>(Obj("BackToMenu")).enabled = false;
 		Add<Image>(Obj("Ctrl")).enabled = false;
 		Add<SpriteRenderer>(Obj("Dark")).enabled = false;
-		Add<PauseMenu>(Obj("PauseMenu"));
+		// The pause menu's own quit item is not used by the scene: GameManager's Paused state reads
+		// Attack and Cancel itself, and an enabled PauseMenu would quit on every Attack in play.
+		Add<PauseMenu>(Obj("PauseMenu")).enabled = false;
 
 		GameObject canvas = Obj("Canvas");
-		Add<Image>(Obj("Border", canvas));
-		Fill(Add<CanvasScript>(canvas), "circumstances=3", "stopWatch=4", "inst=6");
+		CanvasScript hud = Add<CanvasScript>(canvas);
+		hud.Border = Add<Image>(Obj("Border", canvas));
+		Fill(hud, "readyText", "circumstances=3", "timer", "newHigh", "turnTimer", "gameTimerText", "P1Go", "P2Go",
+			"Norths", "coin", "placeHere", "stopWatch=4", "stopWatchAnim", "coinAnim", "CallIt", "inst=6");
 		GameObject uiCam = Obj("UICamera");
 		Add<Camera>(uiCam);
-		Fill(Add<UICamScript>(uiCam), "results=3", "numbers=3", "arms=6");
+		Fill(Add<UICamScript>(uiCam), "bottom", "top", "WonArm", "LostArm", "results=3", "numbers=3", "arms=6", "stats", "armObj");
 		for (int id = 1; id <= 2; id++)
 		{
 			Score1 score = Add<Score1>(Obj("Score" + id, uiCam));
@@ -98,8 +110,13 @@ public static class Scene
 		}
 		menu.SoundFX = new AudioSource[5];
 		for (int i = 0; i < 5; i++) menu.SoundFX[i] = Add<AudioSource>(Obj("SoundFX" + i, obj));
-		Fill(menu, "flags1=3", "flags2=3", "charObjs1=6", "charObjs2=6", "instPile=7", "abilities=6",
-			"styleText=6", "shadows=2");
+		Fill(menu, "bottom", "top", "mainBorder", "color1", "color2", "text1", "text2", "flags1=3", "flags2=3",
+			"banner1", "banner2", "charObjs1=6", "charObjs2=6", "Obj1", "Obj2", "box", "box2", "tabM", "tabS", "tabMP",
+			"tabSP", "musicObj", "ctrlObj", "ctrlLine", "tabC", "tabCP", "instObj", "tutObj", "instructions", "Overlay",
+			"Overlay2", "tutOpt", "instText", "Attack", "Charge", "Ability", "Zoom", "Shake", "Cancel",
+			"PlayerControllers", "instPile=7", "instBox", "vsa", "vsb", "hunta", "huntb", "flaga", "flagb", "ctrlAnim",
+			"abilities=6", "abilSprite1", "abilSprite2", "styleRound", "styleTimed", "styleTimedHolder", "styleText=6",
+			"Arm", "backGrass", "frontGrass", "Brand", "styleForever", "shadows=2");
 	}
 
 	static PlayerScript Player(int id)
@@ -115,8 +132,9 @@ public static class Scene
 		ps.attackLasts = 0.3f;
 		GameObject mySound = Obj("mySound", obj);
 		ps.mySound = Add<SpriteRenderer>(mySound);
-		Fill(Add<Listen>(mySound), "kidSound=3");
-		Fill(ps, "ouches=5", "taunts=6");
+		Fill(Add<Listen>(mySound), "kidSound=3").playerObj = obj;
+		Fill(ps, "fakePlayer", "spPos", "sound", "lookMarker", "exclamation", "sweatAnim", "ouchAnim", "whiteOut", "here",
+			"theirSound", "ouchSpeech", "ouches=5", "tauntBubble", "taunts=6", "bubbles", "tutAnim");
 		AbilityScript abil = Add<AbilityScript>(obj);
 		abil.dogObj = Engine.MakeAsset(Dog);
 		abil.flashObj = Engine.MakeAsset(() => AbilityObject(abilObjScript.objectType.Flashbang));
@@ -126,7 +144,6 @@ public static class Scene
 		col.me = ps;
 		col.ripple = Engine.MakeAsset(Ripple);
 		Add<Collider2D>(obj).size = new Vector2(0.3f, 0.3f);
-		Add<SoundScript>(obj);
 		return ps;
 	}
 
@@ -151,7 +168,7 @@ public static class Scene
 			Add<Collider2D>(r);
 			return r;
 		});
-		grid.Rock1 = Engine.MakeAsset(() => Fill(Add<River3Rocks>(Obj("Rock1"))).gameObject);
+		grid.Rock1 = Engine.MakeAsset(() => Add<River3Rocks>(Obj("Rock1")).gameObject);
 		grid.Rock2 = Engine.MakeAsset(() =>
 		{
 			GameObject r = Obj("Rock2");
@@ -190,7 +207,9 @@ public static class Scene
 			birds.fly = true;
 			return birds.gameObject;
 		});
-		Fill(ts, "renderers=" + pieces, "renderers2=" + pieces, "bushes=28", "specialSprites=6", "tells=38",
+		Fill(ts, "renderers=" + pieces, "renderers2=" + pieces, "GrassStates1=4", "GrassStates2=4", "Grass1", "Grass2",
+			"Brambles=2", "blades1", "blades2", "asource", "aclip", "bushes=28", "brushFront", "brushFront2", "tell", "tell2",
+			"tells=38", "specialSprites=6", "shadowRenderer1", "shadowRenderer2",
 			"shadowSprites=3", "GrassStates1=4", "GrassStates2=4", "Brambles=2");
 		Add<Collider2D>(obj).size = new Vector2(0.9f, 0.9f);
 		return obj;
@@ -210,15 +229,18 @@ public static class Scene
 			"heads=8,ETC=3,SLeft=3,SRight=3,SUp=2,SDown=2",
 			"heads=8,ETC=2,SUp=2,SDown=2",
 		};
+		Fill(sprite, "matReady", "head", "body", "butt", "rarm", "rhand", "knife", "larm", "lhand", "rleg", "lleg",
+			"KLeft", "KRight", "KUp", "KDown", "KHere", "headHolder", "SR");
 		Fill(sprite, sizes[index].Split(','));
 		WinScript win = Add<WinScript>(Obj("Win", obj));
 		win.spriteScript = sprite;
-		Fill(win, "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
+		Fill(win, "Down", "Up", "Side", "Here", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		if (index == 3)
 		{
+			Fill(sprite, "rope");
 			shootScript shoot = Add<shootScript>(Obj("Shoot", obj));
 			shoot.spriteScript = sprite;
-			Fill(shoot, "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
+			Fill(shoot, "container", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		}
 		return obj;
 	}
@@ -229,7 +251,7 @@ public static class Scene
 		myShadow shadow = Add<myShadow>(obj);
 		shadow.ch = (myShadow.Character)index;
 		shadow.myAnim = Add<Animation>(obj);
-		Fill(shadow, "srenderers=2");
+		Fill(shadow, "blur", "srenderers=2");
 		return obj;
 	}
 
@@ -241,12 +263,12 @@ public static class Scene
 		cam.id = id;
 		Add<ColorCorrectionCurves>(obj);
 		Add<SpriteRenderer>(Obj("Black", obj));
-		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "icons=3");
+		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "circle", "icons=3");
 		GameObject vis = Obj("VisibilityIcon", obj);
 		Add<Animation>(vis);
 		Add<SpriteRenderer>(vis);
 		Add<VisibilityIconScript>(vis);
-		Fill(cam, "roles=2", "bodySwap=4", "HSprites=4", "KSprites=2", "MSprites=2", "CSprites=2", "MatSprites=2", "BSprites=2");
+		Fill(cam, "roleText", "you", "killObj", "TopBorder", "BotBorder", "inst", "roles=2", "bodySwap=4", "HSprites=4", "KSprites=2", "MSprites=2", "CSprites=2", "MatSprites=2", "BSprites=2");
 		return obj;
 	}
 
@@ -262,7 +284,7 @@ public static class Scene
 		dr.script = dog;
 		dr.ripple = Engine.MakeAsset(Ripple);
 		Add<Collider2D>(rippler).size = new Vector2(0.3f, 0.3f);
-		Fill(dog, "myRenderers=5", "barkSprites=7");
+		Fill(dog, "myRenderers=5", "barkSound", "barkSprites=7", "dogSprite");
 		Add<Collider2D>(obj).size = new Vector2(0.3f, 0.3f);
 		return obj;
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the Rewired input plug-in (namespace Rewired): two players whose actions are read
-// from the keyboard through a fixed map (README, "Keys"). Only the movement axes, the look axes
-// and Start are mapped; the action buttons of a gamepad are not, so they read as released.
+// from the keyboard through a fixed map (README, "Keys"). Only the movement axes, the look axes,
+// Start and Cancel are mapped; the action buttons of a gamepad are not, so they read as released.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -34,6 +34,7 @@ namespace Rewired
 				{ "HorR", new[] { right } }, { "HorL", new[] { left } },
 				{ "VertU", new[] { up } }, { "VertD", new[] { down } },
 				{ "Start", new[] { one ? KeyCode.P : KeyCode.Q } },
+				{ "Cancel", new[] { one ? KeyCode.Backspace : KeyCode.Z } },
 			};
 			axes = new Dictionary<string, KeyCode[]> {
 				{ "Hor1", new[] { right, left } }, { "Vert1", new[] { up, down } },
