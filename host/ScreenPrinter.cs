@@ -38,7 +38,7 @@ public class ScreenPrinter
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
-		var players = Engine.SceneObjects().Select(g => g.GetComponent<PlayerScript>()).Where(p => p != null).ToList();
+		var players = Engine.SceneComponents<PlayerScript>().ToList();
 		PlayerScript p1 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 1);
 		PlayerScript p2 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 2);
 		string state = gm == null ? "no GameManager" : gm.state + " menu " + MenuManager.menuNum + Menu(gm) + " score " + gm.p1score + "-" + gm.p2score +
@@ -48,11 +48,8 @@ public class ScreenPrinter
 			output.WriteLine(Engine.frame + " " + state);
 			lastState = state;
 		}
-		foreach (GameObject go in Engine.SceneObjects())
-		{
-			foreach (TextMesh t in go.GetComponents<TextMesh>()) Text(t, t.text);
-			foreach (UnityEngine.UI.Text t in go.GetComponents<UnityEngine.UI.Text>()) Text(t, t.text);
-		}
+		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
+		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
 	}
 
 	void Text(Component c, string text)

@@ -30,9 +30,19 @@ namespace UnityEngine
 		static bool loadRequested;
 		static float fixedAccumulator;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-		static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
+		static readonly Dictionary<Type, bool> triggerReceivers = new Dictionary<Type, bool>();
+
+		static readonly List<Component> sceneComponents = new List<Component>();
 
 		public static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed); }
+
+		/// <summary>The live components of type T in the scene, active or not, in creation order.</summary>
+		public static IEnumerable<T> SceneComponents<T>() where T : Component
+		{
+			foreach (Component c in sceneComponents)
+				if (c is T t && !c.destroyed) yield return t;
+		}
 
 		/// <summary>Prefabs and other assets made inside this call are not part of the scene.</summary>
 		public static T MakeAsset<T>(Func<T> make)
@@ -64,6 +74,7 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
+			if (!c.gameObject.isAsset) sceneComponents.Add(c);
 			if (c is MonoBehaviour mb && !c.gameObject.isAsset) behaviours.Add(mb);
 			if (loading || makingAssets || c.gameObject.isAsset) { pendingAwake.Add(c); return; }
 			if (c.gameObject.activeInHierarchy) AwakeAndEnable(c);
@@ -105,7 +116,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name, object value)
 		{
-			var key = (type, name + (value == null ? "" : "/1"));
+			var key = (type, name, value == null);
 			if (methodCache.TryGetValue(key, out MethodInfo found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
@@ -272,14 +283,20 @@ namespace UnityEngine
 
 		static bool Receives(Collider2D c)
 		{
-			return c.gameObject.components.Any(x => x is MonoBehaviour && !x.destroyed &&
-				(FindMethod(x.GetType(), "OnTriggerEnter2D", 1) != null || FindMethod(x.GetType(), "OnTriggerExit2D", 1) != null));
+			foreach (Component x in c.gameObject.components)
+			{
+				if (!(x is MonoBehaviour) || x.destroyed) continue;
+				Type t = x.GetType();
+				if (!triggerReceivers.TryGetValue(t, out bool receives))
+					triggerReceivers[t] = receives = FindMethod(t, "OnTriggerEnter2D", 1) != null || FindMethod(t, "OnTriggerExit2D", 1) != null;
+				if (receives) return true;
+			}
+			return false;
 		}
 
 		static void Triggers()
 		{
-			List<Collider2D> all = SceneObjects().Where(g => g.activeInHierarchy)
-				.SelectMany(g => g.components.OfType<Collider2D>()).Where(Live).ToList();
+			List<Collider2D> all = SceneComponents<Collider2D>().Where(Live).ToList();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			foreach (Collider2D a in all.Where(Receives))
 				foreach (Collider2D b in all)
@@ -331,6 +348,7 @@ namespace UnityEngine
 			}
 			scene.RemoveAll(g => g.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
+			sceneComponents.RemoveAll(c => c.destroyed);
 		}
 
 		static void DestroyNow(Object obj)
