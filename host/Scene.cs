@@ -117,6 +117,9 @@ public static class Scene
 			"PlayerControllers", "instPile=7", "instBox", "vsa", "vsb", "hunta", "huntb", "flaga", "flagb", "ctrlAnim",
 			"abilities=6", "abilSprite1", "abilSprite2", "styleRound", "styleTimed", "styleTimedHolder", "styleText=6",
 			"Arm", "backGrass", "frontGrass", "Brand", "styleForever", "shadows=2");
+		// The key overlays show only while a key is being chosen or the instruction pages are open.
+		menu.Overlay.enabled = false;
+		menu.Overlay2.enabled = false;
 	}
 
 	static PlayerScript Player(int id)

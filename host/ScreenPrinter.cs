@@ -8,7 +8,7 @@ using UnityEngine;
 public class ScreenPrinter
 {
 	readonly TextWriter output;
-	string lastState;
+	string lastState, lastMenu, lastMatch;
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
@@ -35,6 +35,30 @@ public class ScreenPrinter
 		return string.Format(" cam ({0:F0},{1:F0}) panel {2:F1}", cam.x, cam.y, menu.bottom.transform.localPosition.y);
 	}
 
+	// The menu screens' choices: main-menu border x, music and effects volume, tutorial sprite,
+	// each player's shown character and status, the instruction page, the key overlay.
+	static string MenuLine(GameManager gm)
+	{
+		MenuManager m = MenuManager.mins;
+		if (gm == null || gm.state != GameManager.GameState.Splash || m == null || m.mainBorder == null) return "";
+		string[] names = { "hunter", "kid", "mechanic", "hitwoman", "botanist", "matador" };
+		int c1 = System.Array.FindIndex(m.chars1, c => c.activeSelf), c2 = System.Array.FindIndex(m.chars2, c => c.activeSelf);
+		return string.Format("menu border {0:F2} music {1:F1} fx {2:F3} tutOpt {3} | P1 {4} {5} | P2 {6} {7} | page {8} | overlay {9}",
+			m.mainBorder.transform.localPosition.x, AudioManager.ins.asource.volume, m.SoundFX[0].volume,
+			m.tutOpt.sprite == null ? "-" : m.tutOpt.sprite.name, c1 < 0 ? "-" : names[c1], m.stat1, c2 < 0 ? "-" : names[c2], m.stat2,
+			m.instructions.enabled && m.instructions.sprite != null ? m.instructions.sprite.name : "-", m.Overlay.enabled ? "on" : "off");
+	}
+
+	// The match settings the menus set, and both Controllers' keys (Attack Charge Ability Zoom Shake Cancel).
+	static string MatchLine(GameManager gm)
+	{
+		if (gm == null) return "";
+		var ctrls = Engine.SceneComponents<Controller>().OrderBy(c => c.id);
+		return "match " + gm.mode + " " + gm.map + " " + gm.style + " rounds " + gm.roundNum + " time " + gm.timeNum + " tutOn " + gm.tutOn +
+			" chars " + gm.oneChar + "/" + gm.twoChar + " keys " +
+			string.Join(" / ", ctrls.Select(c => c.Attk + "," + c.Chrge + "," + c.Abil + "," + c.Zoom + "," + c.Grass + "," + c.Ccl));
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -48,6 +72,9 @@ public class ScreenPrinter
 			output.WriteLine(Engine.frame + " " + state);
 			lastState = state;
 		}
+		string menu = MenuLine(gm), match = MatchLine(gm);
+		if (menu != lastMenu) { if (menu != "") output.WriteLine(Engine.frame + " " + menu); lastMenu = menu; }
+		if (match != lastMatch) { output.WriteLine(Engine.frame + " " + match); lastMatch = match; }
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
 	}
