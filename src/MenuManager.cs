@@ -1392,10 +1392,10 @@ public class MenuManager : Menu {
 						// text unchanged.
 						switch (keydx-4) {//writing values to text meshes instead of using prefs
 						case 1:
-							PlayerControllers.text = "PLAYER TWO CONTROLS";
+							PlayerControllers.text = "PLAYER ONE CONTROLS";
 							break;
 						case 2:
-							PlayerControllers.text = "PLAYER ONE CONTROLS";
+							PlayerControllers.text = "PLAYER TWO CONTROLS";
 							break;
 						default:
 							break;
@@ -1855,7 +1855,8 @@ public class MenuManager : Menu {
 
 	/// <summary>
 	/// Binds the next key newly pressed to a row of the bindings tab (1..6 as instText lists
-	/// them) for that controller, reloads the controller and closes the overlay.
+	/// them) for that controller, reloads the controller and closes the overlay. The press is used
+	/// up, so the new key does not also act as a menu input in the same frame.
 	/// </summary>
 	void chooseKey (int row, Controller ctrl) {
 		string[] rows = { "Attack", "Charge", "Ability", "Zoom", "Shake", "Cancel" };
@@ -1867,6 +1868,8 @@ public class MenuManager : Menu {
 				ctrl.Start ();
 				choseKey = true;
 				Overlay.enabled = false;
+				pressed1 = true;
+				pressed2 = true;
 				return;
 			}
 		}
