@@ -73,14 +73,24 @@ public static class Scene
 		hud.Border = Add<Image>(Obj("Border", canvas));
 		Fill(hud, "readyText", "circumstances=3", "timer", "newHigh", "turnTimer", "gameTimerText", "P1Go", "P2Go",
 			"Norths", "coin", "placeHere", "stopWatch=4", "stopWatchAnim", "coinAnim", "CallIt", "inst=6");
+		// Shown by the scripts only when needed: the timed clock (Prepare), the end-of-round panel
+		// with its record mark and the per-player panels (End).
+		hud.gameTimerText.enabled = false;
+		hud.timer.enabled = false;
+		hud.newHigh.enabled = false;
+		hud.P1Go.SetActive(false);
+		hud.P2Go.SetActive(false);
 		GameObject uiCam = Obj("UICamera");
 		Add<Camera>(uiCam);
-		Fill(Add<UICamScript>(uiCam), "bottom", "top", "WonArm", "LostArm", "results=3", "numbers=3", "arms=6", "stats", "armObj");
+		UICamScript results = Fill(Add<UICamScript>(uiCam), "bottom", "top", "WonArm", "LostArm", "results=3", "numbers=3", "arms=6", "stats", "armObj");
+		foreach (SpriteRenderer r in results.results) r.enabled = false;
 		for (int id = 1; id <= 2; id++)
 		{
 			Score1 score = Add<Score1>(Obj("Score" + id, uiCam));
 			score.id = id;
 			Fill(score, "ticks=20", "decSigns=2");
+			foreach (SpriteRenderer tick in score.ticks) tick.enabled = false;
+			foreach (GameObject sign in score.decSigns) sign.SetActive(false);
 			FogScript fog = Add<FogScript>(Obj("Fog" + id));
 			fog.id = id;
 			fog.mm = mm;

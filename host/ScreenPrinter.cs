@@ -8,7 +8,7 @@ using UnityEngine;
 public class ScreenPrinter
 {
 	readonly TextWriter output;
-	string lastState;
+	string lastState, lastHud;
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
@@ -35,6 +35,22 @@ public class ScreenPrinter
 		return string.Format(" cam ({0:F0},{1:F0}) panel {2:F1}", cam.x, cam.y, menu.bottom.transform.localPosition.y);
 	}
 
+	static string Name(Object o) { return o == null ? "none" : o.name; }
+
+	// The match HUD: the round banner, the timed clock's colour, the score ticks, the end-of-round
+	// panel with its new-record mark, and the epilogue's results with the winner's arm.
+	static string Hud()
+	{
+		CanvasScript hud = Engine.SceneComponents<CanvasScript>().FirstOrDefault();
+		UICamScript ui = Engine.SceneComponents<UICamScript>().FirstOrDefault();
+		if (hud == null || ui == null) return null;
+		string ticks = string.Join("-", Engine.SceneComponents<Score1>().OrderBy(s => s.id).Select(s => s.ticks.Count(t => t.enabled)));
+		return "hud banner " + (hud.readyText.enabled ? Name(hud.readyText.sprite) : "off") +
+			" clock " + (!hud.gameTimerText.enabled ? "off" : hud.gameTimerText.color == Color.red ? "red" : "white") +
+			" ticks " + ticks + " panel " + (hud.timer.enabled ? "on" : "off") + (hud.newHigh.enabled ? " record" : "") +
+			" results " + (ui.results[0].enabled ? "on arm " + Name(ui.WonArm.sprite) : "off");
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -47,6 +63,12 @@ public class ScreenPrinter
 		{
 			output.WriteLine(Engine.frame + " " + state);
 			lastState = state;
+		}
+		string hudLine = Hud();
+		if (hudLine != lastHud)
+		{
+			if (hudLine != null) output.WriteLine(Engine.frame + " " + hudLine);
+			lastHud = hudLine;
 		}
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
