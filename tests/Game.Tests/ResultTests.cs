@@ -1,0 +1,104 @@
+namespace Game.Tests;
+
+/// <summary>
+/// Match result per style and the match HUD (jobs 13, 14), on seed 2: P1 Mechanic, P2 Hunter; the
+/// first round is a handmade map with P1 on (9,9) and P2 on (0,0), the later ones as the seed draws
+/// them. Rounds are won by walking onto the other player's tile along the map's edges and attacking.
+/// </summary>
+public class ResultTests
+{
+	// Title, PLAY, Normal, the style keys on the style screen, both characters; 620 frames into
+	// the first round's 10 s intro.
+	static string Start(string styleKeys) =>
+		"60\n2 Return\n60\n2 Return\n58\n" + styleKeys + "2 Return\n60\n2 Slash\n30\n2 C\n30\n2 Slash\n30\n2 C\n620\n";
+
+	const string P2WinsRound1 = "300 D\n240 W\n10 C\n200\n";            // (0,0) -> (9,9)
+	const string P1WinsRound2 = "100\n360 DownArrow\n10 Slash\n200\n";   // (0,0) -> (0,13)
+	const string P1WinsRound3 = "100\n250 UpArrow\n250 LeftArrow\n10 Slash\n200\n"; // (0,0) -> (9,9)
+	const string Again = "22 Slash C\n";
+	// Both finish on the results, then open PLAY and Normal: the style screen shows the settings.
+	const string BackToTitle = "22 Backspace Z\n100\n2 Return\n60\n2 Return\n60\n";
+
+	static int FrameFrom(GameRun run, int from, params string[] parts)
+	{
+		string line = run.Lines.FirstOrDefault(l => int.Parse(l.Split(' ')[0]) >= from && parts.All(l.Contains));
+		Assert.True(line != null, "no line from frame " + from + " with: " + string.Join(" & ", parts));
+		return int.Parse(line.Split(' ')[0]);
+	}
+
+	[Fact]
+	public void BestOfThreeGoesAgainWithTheScoresKeptThenShowsTheResultsAndReturnsToTheTitle()
+	{
+		GameRun run = GameRun.Start(Start("") + P2WinsRound1 + Again + P1WinsRound2 + Again + P1WinsRound3 + BackToTitle, seed: 2);
+		run.NoExceptions();
+		int end = run.FrameOf(" End menu 1 score 0-1 ");
+		// Both pressing Attack reloads the scene; the kept GameManager starts the next round at 0-1.
+		int next = FrameFrom(run, end, " Setup0 menu 1 score 0-1 ");
+		FrameFrom(run, next, " Game menu 1 score 0-1 ");
+		end = FrameFrom(run, next, " End menu 1 score 1-1 ");
+		// 2 of 3 is past half: the results show P1's score, best round time, streak and arm.
+		int epilogue = FrameFrom(run, end, " Epilogue menu 1 score 2-1 ");
+		FrameFrom(run, epilogue, "results on arm arms2");
+		FrameFrom(run, epilogue, "text numbers0: 2");
+		FrameFrom(run, epilogue, "text numbers1: 00 : 06");
+		FrameFrom(run, epilogue, "text numbers2: 2");
+		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
+		FrameFrom(run, title, "text styleText0: 3");
+		Assert.Single(run.Lines, l => l.Contains("sound AudioManager plays"));
+	}
+
+	[Fact]
+	public void TimedClockCountsDownRedAtTheEndAndTheLeaderWinsAtTimeUp()
+	{
+		GameRun run = GameRun.Start(Start("2 RightArrow\n") + P2WinsRound1 + Again + "3300\n200\n" + BackToTitle, seed: 2);
+		run.NoExceptions();
+		int game = run.FrameOf(" Game menu 1 score 0-0 ");
+		Assert.Equal(game, run.FrameOf("text gameTimerText: 01:00"));
+		Assert.Equal(game + 1, run.FrameOf("text gameTimerText: 00:59"));
+		// The end-of-round panel: round time, new record (first round of the session), score ticks.
+		int end = run.FrameOf(" End menu 1 score 0-1 ");
+		Assert.Equal(end + 1, run.FrameOf("text timer: 00 : 07"));
+		Assert.Equal(end + 1, run.FrameOf("hud banner off clock white ticks 0-1 panel on record"));
+		// The next round's countdown banner, then the clock goes on from where it stopped.
+		int banner = FrameFrom(run, end, "hud banner circumstances0 clock white ticks 0-1");
+		int red = FrameFrom(run, banner, "hud banner off clock red ticks 0-1 panel off");
+		Assert.Equal(red, run.FrameOf("text gameTimerText: 00:09"));
+		int epilogue = FrameFrom(run, red, " Epilogue menu 1 score 0-1 ");
+		Assert.Equal(epilogue + 1, FrameFrom(run, epilogue, "results on arm arms0"));
+		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
+		FrameFrom(run, title, "text styleText2: 01");
+	}
+
+	[Fact]
+	public void TiedAtHalfOfAnEvenCountGoesToSuddenDeathAndTheRoundsArePutBack()
+	{
+		GameRun run = GameRun.Start(Start("2 DownArrow\n") + P2WinsRound1 + Again + P1WinsRound2 + P1WinsRound3 + BackToTitle, seed: 2);
+		run.NoExceptions();
+		int end = run.FrameOf(" End menu 1 score 1-1 ");
+		Assert.Equal(end + 1, FrameFrom(run, end, "hud banner circumstances2"));
+		// With no one pressing, the next round starts a second later under the sudden-death banner.
+		int next = FrameFrom(run, end, " Setup0 menu 1 score 1-1 ");
+		Assert.InRange(next - end, 55, 65);
+		FrameFrom(run, next, "hud banner circumstances2 clock off ticks 1-1");
+		int epilogue = FrameFrom(run, next, " Epilogue menu 1 score 2-1 ");
+		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
+		FrameFrom(run, title, "text styleText0: 2");
+	}
+
+	[Fact]
+	public void TimedTieTurnsIntoASuddenDeathRound()
+	{
+		// P1 walks from (0,5) two steps to row 7, then onto P2 on (11,7).
+		GameRun run = GameRun.Start(Start("2 RightArrow\n") + "3760\n100\n40 LeftArrow\n320 UpArrow\n10 Slash\n200\n" + BackToTitle, seed: 2);
+		run.NoExceptions();
+		int end = run.FrameOf(" End menu 1 score 0-0 ");
+		Assert.Equal(end, run.FrameOf("text timer: 01 : 00"));
+		Assert.Equal(end, run.FrameOf("hud banner circumstances2 clock red"));
+		int next = FrameFrom(run, end, " Setup0 menu 1 score 0-0 ");
+		// The sudden-death round is a round match now: no clock; its win ends the match.
+		FrameFrom(run, next, "hud banner circumstances2 clock off ticks 0-0");
+		int epilogue = FrameFrom(run, next, " Epilogue menu 1 score 1-0 ");
+		FrameFrom(run, epilogue, "results on arm arms2");
+		FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
+	}
+}
