@@ -8,7 +8,7 @@ using UnityEngine;
 public class ScreenPrinter
 {
 	readonly TextWriter output;
-	string lastState, lastMenu, lastMatch;
+	string lastState, lastMenu, lastMatch, lastHud;
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
@@ -59,6 +59,30 @@ public class ScreenPrinter
 			string.Join(" / ", ctrls.Select(c => c.Attk + "," + c.Chrge + "," + c.Abil + "," + c.Zoom + "," + c.Grass + "," + c.Ccl));
 	}
 
+	static string Name(Object o) { return o == null ? "none" : o.name; }
+
+	// The match HUD: the round banner, the timed clock's colour, the score ticks, the end-of-round
+	// panel with its new-record mark, and the epilogue's results with the winner's arm.
+	static string Hud()
+	{
+		CanvasScript hud = Engine.SceneComponents<CanvasScript>().FirstOrDefault();
+		UICamScript ui = Engine.SceneComponents<UICamScript>().FirstOrDefault();
+		if (hud == null || ui == null) return null;
+		string ticks = string.Join("-", Engine.SceneComponents<Score1>().OrderBy(s => s.id).Select(s => s.ticks.Count(t => t.enabled)));
+		return "hud banner " + (hud.readyText.enabled ? Name(hud.readyText.sprite) : "off") +
+			" clock " + (!hud.gameTimerText.enabled ? "off" : hud.gameTimerText.color == Color.red ? "red" : "white") +
+			" ticks " + ticks + " panel " + (hud.timer.enabled ? "on" : "off") + (hud.newHigh.enabled ? " record" : "") +
+			" results " + (ui.results[0].enabled ? "on arm " + Name(ui.WonArm.sprite) : "off");
+	}
+
+	// Prints a line when it differs from the last one shown; an empty line shows nothing.
+	void Changed(ref string last, string now)
+	{
+		if (now == last) return;
+		if (!string.IsNullOrEmpty(now)) output.WriteLine(Engine.frame + " " + now);
+		last = now;
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -72,9 +96,9 @@ public class ScreenPrinter
 			output.WriteLine(Engine.frame + " " + state);
 			lastState = state;
 		}
-		string menu = MenuLine(gm), match = MatchLine(gm);
-		if (menu != lastMenu) { if (menu != "") output.WriteLine(Engine.frame + " " + menu); lastMenu = menu; }
-		if (match != lastMatch) { output.WriteLine(Engine.frame + " " + match); lastMatch = match; }
+		Changed(ref lastMenu, MenuLine(gm));
+		Changed(ref lastMatch, MatchLine(gm));
+		Changed(ref lastHud, Hud());
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
 	}
