@@ -168,14 +168,31 @@ public static class Scene
 			Add<Collider2D>(r);
 			return r;
 		});
-		grid.Rock1 = Engine.MakeAsset(() => Add<River3Rocks>(Obj("Rock1")).gameObject);
+		// The handmade rocks: one drawing for each player's view (id 1 on layer 8, id 2 on layer 9).
+		grid.Rock1 = Engine.MakeAsset(() =>
+		{
+			GameObject r = Obj("Rock1");
+			for (int id = 1; id <= 2; id++)
+			{
+				GameObject side = Obj("Rock1_" + id, r);
+				side.layer = 7 + id;
+				Add<SpriteRenderer>(side);
+				Add<River3Rocks>(side).id = id;
+			}
+			return r;
+		});
 		grid.Rock2 = Engine.MakeAsset(() =>
 		{
 			GameObject r = Obj("Rock2");
-			Add<Rocks2>(r);
-			Add<SpriteRenderer>(Obj("Rock2", r));
-			Add<SpriteRenderer>(Obj("Rock3", r));
-			Add<RockRender>(r);
+			for (int id = 1; id <= 2; id++)
+				foreach (string name in new[] { "Rock2", "Rock3" })
+				{
+					GameObject rock = Obj(name, r);
+					rock.layer = 7 + id;
+					Add<SpriteRenderer>(rock);
+					Add<Rocks2>(rock).id = id;
+					Add<RockRender>(rock).id = id;
+				}
 			return r;
 		});
 		grid.Shadows1 = new GameObject[4];
@@ -261,6 +278,7 @@ public static class Scene
 		Add<Camera>(obj);
 		CameraScript cam = Add<CameraScript>(obj);
 		cam.id = id;
+		cam.CP = (CameraScript.CameraPerson)index;
 		Add<ColorCorrectionCurves>(obj);
 		Add<SpriteRenderer>(Obj("Black", obj));
 		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "circle", "icons=3");

@@ -9,6 +9,11 @@ public class ScreenPrinter
 {
 	readonly TextWriter output;
 	string lastState;
+	// GameManager's state at the frame's start and each one it passes, seen after each script's Update.
+	readonly List<string> trail = new List<string>();
+	string lastRound, lastWin;
+	readonly Dictionary<PlayerScript, string> spawned = new Dictionary<PlayerScript, string>();
+	Grid mapShown;
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
@@ -22,7 +27,7 @@ public class ScreenPrinter
 
 	static string Describe(PlayerScript p)
 	{
-		if (p == null || !p.enabled) return "-";
+		if (p == null || !p.enabled && p.astate != PlayerScript.ActiveStatus.Dead) return "-";
 		return "(" + p.pX + "," + p.pY + ") " + p.astate + " " + p.pstate + " vis " + p.visibility + " " + p.power;
 	}
 
@@ -35,6 +40,14 @@ public class ScreenPrinter
 		return string.Format(" cam ({0:F0},{1:F0}) panel {2:F1}", cam.x, cam.y, menu.bottom.transform.localPosition.y);
 	}
 
+	public void Watch()
+	{
+		GameManager gm = GameManager.ins;
+		if (gm == null) return;
+		string now = gm.state.ToString();
+		if (trail.Count == 0 || trail[trail.Count - 1] != now) trail.Add(now);
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -43,13 +56,74 @@ public class ScreenPrinter
 		PlayerScript p2 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 2);
 		string state = gm == null ? "no GameManager" : gm.state + " menu " + MenuManager.menuNum + Menu(gm) + " score " + gm.p1score + "-" + gm.p2score +
 			" | P1 " + Describe(p1) + " | P2 " + Describe(p2);
+		// A frame that passed through more than one state: every state it went through, in order.
+		if (trail.Count > 2) output.WriteLine(Engine.frame + " states " + string.Join(">", trail));
+		trail.Clear();
+		if (gm != null) trail.Add(gm.state.ToString());
 		if (state != lastState)
 		{
 			output.WriteLine(Engine.frame + " " + state);
 			lastState = state;
 		}
+		if (gm != null)
+		{
+			string round = "round " + gm.currentRound + " go " + gm.go + " inst " + gm.inst + " tutorial " + gm.tutorial +
+				" streak " + gm.currentStreak1 + "-" + gm.currentStreak2;
+			if (round != lastRound && gm.state >= GameManager.GameState.Setup4) output.WriteLine(Engine.frame + " " + round);
+			lastRound = round;
+		}
+		foreach (PlayerScript p in new[] { p1, p2 })
+		{
+			if (p == null || !p.enabled || p.myCamera == null) continue;
+			// What the round start gave this player: camera, character sprite, shadow, taunt.
+			string spawn = "P" + p.id + " camera " + p.myCamera.name + " " + p.camScript.CP + " sprite " + (p.sObj ? p.sObj.name : "-") +
+				" shadow " + (p.fObj ? p.fObj.name : "-") + " taunt " + (p.tauntBubble.sprite ? p.tauntBubble.sprite.name : "-");
+			if (spawned.TryGetValue(p, out string had) && had == spawn) continue;
+			spawned[p] = spawn;
+			output.WriteLine(Engine.frame + " spawn " + spawn);
+		}
+		// The winner's side of a round: the clip its character plays and the game's time scale.
+		PlayerScript won = new[] { p1, p2 }.FirstOrDefault(p => p != null && p.astate == PlayerScript.ActiveStatus.Won);
+		string win = won == null || won.myS == null ? null : "win P" + won.id + " anim " + won.myS.GetComponent<Animation>().playing + " timescale " + Time.timeScale;
+		if (win != null && win != lastWin) output.WriteLine(Engine.frame + " " + win);
+		lastWin = win;
+		Grid world = Engine.SceneComponents<Grid>().FirstOrDefault();
+		if (gm != null && world != null && world != mapShown && world.grid != null && gm.state >= GameManager.GameState.Setup4)
+		{
+			output.WriteLine(Engine.frame + " " + Map(gm, world));
+			mapShown = world;
+		}
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
+	}
+
+	// The built map: kind and size, what each cell holds, the tagged tiles, the start cells and
+	// facings, and the range of each player's levels over the cells.
+	static string Map(GameManager gm, Grid world)
+	{
+		int empty = 0, min1 = int.MaxValue, max1 = int.MinValue, min2 = int.MaxValue, max2 = int.MinValue;
+		var tags = new SortedDictionary<string, List<string>>();
+		for (int y = 0; y < world.grid.GetLength(1); y++)
+			for (int x = 0; x < world.grid.GetLength(0); x++)
+			{
+				GameObject cell = world.grid[x, y];
+				if (cell == null) { empty++; continue; }
+				if (!tags.TryGetValue(cell.tag, out List<string> at)) tags[cell.tag] = at = new List<string>();
+				at.Add("(" + x + "," + y + ")");
+				TileScript t = cell.GetComponent<TileScript>();
+				if (t == null) continue;
+				min1 = System.Math.Min(min1, t.level); max1 = System.Math.Max(max1, t.level);
+				min2 = System.Math.Min(min2, t.level2); max2 = System.Math.Max(max2, t.level2);
+			}
+		MManager mm = world.mgmt;
+		string text = "map " + gm.map + (gm.map == GameManager.Map.Handmade ? " " + world.whichMap : "") + " " +
+			world.width + "x" + world.length + (empty > 0 ? " empty " + empty : "");
+		foreach (var tag in tags)
+			text += " | " + tag.Key + " " + tag.Value.Count + (tag.Key == "Tile" ? "" : " " + string.Join(" ", tag.Value));
+		text += " | levels P1 " + min1 + ".." + max1 + " P2 " + min2 + ".." + max2;
+		text += " | start P1 (" + mm.startPos[0].x + "," + mm.startPos[0].y + ") facing " + mm.mapOrientation1 +
+			" P2 (" + mm.startPos[1].x + "," + mm.startPos[1].y + ") facing " + mm.mapOrientation2;
+		return text;
 	}
 
 	void Text(Component c, string text)

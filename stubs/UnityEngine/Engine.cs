@@ -18,6 +18,8 @@ namespace UnityEngine
 		public static Action<string> Log = Console.WriteLine;
 		public static int frame;
 		public static bool quitRequested;
+		/// <summary>Called after each script's Update, so the host can see changes made within a frame.</summary>
+		public static Action AfterEachUpdate;
 		internal static bool makingAssets;
 
 		static long serials;
@@ -276,6 +278,7 @@ namespace UnityEngine
 				if (m == null) continue;
 				try { m.Invoke(b, null); }
 				catch (TargetInvocationException e) { LogException(e.InnerException ?? e); }
+				if (message == "Update") AfterEachUpdate?.Invoke();
 			}
 		}
 
