@@ -48,6 +48,17 @@ public static class Placeholders
 		return c;
 	}
 
+	/// <summary>
+	/// Gives every public array field of c that the scene left unset an empty array, as Unity's
+	/// serializer does for a component in a scene or prefab.
+	/// </summary>
+	public static T EmptyArrays<T>(T c) where T : Component
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+		return c;
+	}
+
 	static object Make(Type type, string name, GameObject owner)
 	{
 		if (type.IsValueType) return Activator.CreateInstance(type);

@@ -228,6 +228,14 @@ public static class Scene
 			"Brambles=2", "blades1", "blades2", "asource", "aclip", "bushes=28", "brushFront", "brushFront2", "tell", "tell2",
 			"tells=38", "specialSprites=6", "shadowRenderer1", "shadowRenderer2",
 			"shadowSprites=3", "GrassStates1=4", "GrassStates2=4", "Brambles=2");
+		// A trap tile's brambles, one for each player's view, shown when the tile is tagged TrapTile.
+		for (int id = 1; id <= 2; id++)
+		{
+			GameObject bramble = ts.Brambles[id - 1];
+			Add<Animation>(bramble);
+			Fill(Add<brambleScript>(bramble), "bramble2").id = id;
+			bramble.SetActive(false);
+		}
 		Add<Collider2D>(obj).size = new Vector2(0.9f, 0.9f);
 		return obj;
 	}
@@ -248,14 +256,16 @@ public static class Scene
 		};
 		Fill(sprite, "matReady", "head", "body", "butt", "rarm", "rhand", "knife", "larm", "lhand", "rleg", "lleg",
 			"KLeft", "KRight", "KUp", "KDown", "KHere", "headHolder", "SR");
-		Fill(sprite, sizes[index].Split(','));
+		EmptyArrays(Fill(sprite, sizes[index].Split(',')));
 		WinScript win = Add<WinScript>(Obj("Win", obj));
 		win.spriteScript = sprite;
 		Fill(win, "Down", "Up", "Side", "Here", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		if (index == 3)
 		{
 			Fill(sprite, "rope");
-			shootScript shoot = Add<shootScript>(Obj("Shoot", obj));
+			GameObject shot = Obj("Shoot", obj);
+			Add<SpriteRenderer>(shot);
+			shootScript shoot = Add<shootScript>(shot);
 			shoot.spriteScript = sprite;
 			Fill(shoot, "container", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		}

@@ -12,6 +12,9 @@ public class ScreenPrinter
 	// GameManager's state at the frame's start and each one it passes, seen after each script's Update.
 	readonly List<string> trail = new List<string>();
 	string lastRound, lastWin;
+	readonly Dictionary<PlayerScript, string> flags = new Dictionary<PlayerScript, string>();
+	readonly Dictionary<TileScript, int> grass = new Dictionary<TileScript, int>();
+	readonly HashSet<Component> effects = new HashSet<Component>();
 	readonly Dictionary<PlayerScript, string> spawned = new Dictionary<PlayerScript, string>();
 	Grid mapShown;
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
@@ -46,6 +49,12 @@ public class ScreenPrinter
 		if (gm == null) return;
 		string now = gm.state.ToString();
 		if (trail.Count == 0 || trail[trail.Count - 1] != now) trail.Add(now);
+	}
+
+	static bool Playing(Component c, string clip)
+	{
+		Animation a = c ? c.GetComponent<Animation>() : null;
+		return a != null && clip != null && a.playing == clip && a.isPlaying;
 	}
 
 	public void Show()
@@ -87,6 +96,31 @@ public class ScreenPrinter
 		string win = won == null || won.myS == null ? null : "win P" + won.id + " anim " + won.myS.GetComponent<Animation>().playing + " timescale " + Time.timeScale;
 		if (win != null && win != lastWin) output.WriteLine(Engine.frame + " " + win);
 		lastWin = win;
+		foreach (PlayerScript p in new[] { p1, p2 })
+		{
+			if (p == null || !p.enabled) continue;
+			// What a player does besides moving: zoom, look around, taunt (and the taunt clip), shake grass.
+			string f = string.Join(",", new[] {
+				p.getClose ? "zoom" : null, p.lookingAround ? "look" : null, p.taunting ? "taunt" : null,
+				p.ouchAnim.playing == "TAUNTanim" && p.ouchAnim.isPlaying ? "TAUNTanim" : null, Playing(p.myS, p.myS ? p.myS.shakeAnim : null) ? "shake" : null
+			}.Where(x => x != null));
+			if ((flags.TryGetValue(p, out string had) ? had : "") != f) output.WriteLine(Engine.frame + " P" + p.id + " does " + (f == "" ? "-" : f));
+			flags[p] = f;
+		}
+		// In play: grass that changes its state, birds that fly off, ripples on the water.
+		if (gm != null && gm.state == GameManager.GameState.Game)
+		{
+			foreach (TileScript t in Engine.SceneComponents<TileScript>())
+			{
+				if (grass.TryGetValue(t, out int had) && had != t.grassState)
+					output.WriteLine(Engine.frame + " grass (" + t.pos.x + "," + t.pos.y + ") " + had + ">" + t.grassState);
+				grass[t] = t.grassState;
+			}
+			foreach (Component c in Engine.SceneComponents<BirdScript>().Cast<Component>().Concat(Engine.SceneComponents<RippleScript>()))
+				if (effects.Add(c))
+					output.WriteLine(Engine.frame + " " + (c is BirdScript ? "birds" : "ripple") + " at (" + c.transform.position.x.ToString("0.#") + "," + c.transform.position.y.ToString("0.#") + ")");
+		}
+		else grass.Clear();
 		Grid world = Engine.SceneComponents<Grid>().FirstOrDefault();
 		if (gm != null && world != null && world != mapShown && world.grid != null && gm.state >= GameManager.GameState.Setup4)
 		{
