@@ -181,14 +181,31 @@ public static class Scene
 			Add<Collider2D>(r);
 			return r;
 		});
-		grid.Rock1 = Engine.MakeAsset(() => Add<River3Rocks>(Obj("Rock1")).gameObject);
+		// The handmade rocks: one drawing for each player's view (id 1 on layer 8, id 2 on layer 9).
+		grid.Rock1 = Engine.MakeAsset(() =>
+		{
+			GameObject r = Obj("Rock1");
+			for (int id = 1; id <= 2; id++)
+			{
+				GameObject side = Obj("Rock1_" + id, r);
+				side.layer = 7 + id;
+				Add<SpriteRenderer>(side);
+				Add<River3Rocks>(side).id = id;
+			}
+			return r;
+		});
 		grid.Rock2 = Engine.MakeAsset(() =>
 		{
 			GameObject r = Obj("Rock2");
-			Add<Rocks2>(r);
-			Add<SpriteRenderer>(Obj("Rock2", r));
-			Add<SpriteRenderer>(Obj("Rock3", r));
-			Add<RockRender>(r);
+			for (int id = 1; id <= 2; id++)
+				foreach (string name in new[] { "Rock2", "Rock3" })
+				{
+					GameObject rock = Obj(name, r);
+					rock.layer = 7 + id;
+					Add<SpriteRenderer>(rock);
+					Add<Rocks2>(rock).id = id;
+					Add<RockRender>(rock).id = id;
+				}
 			return r;
 		});
 		grid.Shadows1 = new GameObject[4];
@@ -224,6 +241,14 @@ public static class Scene
 			"Brambles=2", "blades1", "blades2", "asource", "aclip", "bushes=28", "brushFront", "brushFront2", "tell", "tell2",
 			"tells=38", "specialSprites=6", "shadowRenderer1", "shadowRenderer2",
 			"shadowSprites=3", "GrassStates1=4", "GrassStates2=4", "Brambles=2");
+		// A trap tile's brambles, one for each player's view, shown when the tile is tagged TrapTile.
+		for (int id = 1; id <= 2; id++)
+		{
+			GameObject bramble = ts.Brambles[id - 1];
+			Add<Animation>(bramble);
+			Fill(Add<brambleScript>(bramble), "bramble2").id = id;
+			bramble.SetActive(false);
+		}
 		Add<Collider2D>(obj).size = new Vector2(0.9f, 0.9f);
 		return obj;
 	}
@@ -244,14 +269,16 @@ public static class Scene
 		};
 		Fill(sprite, "matReady", "head", "body", "butt", "rarm", "rhand", "knife", "larm", "lhand", "rleg", "lleg",
 			"KLeft", "KRight", "KUp", "KDown", "KHere", "headHolder", "SR");
-		Fill(sprite, sizes[index].Split(','));
+		EmptyArrays(Fill(sprite, sizes[index].Split(',')));
 		WinScript win = Add<WinScript>(Obj("Win", obj));
 		win.spriteScript = sprite;
 		Fill(win, "Down", "Up", "Side", "Here", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		if (index == 3)
 		{
 			Fill(sprite, "rope");
-			shootScript shoot = Add<shootScript>(Obj("Shoot", obj));
+			GameObject shot = Obj("Shoot", obj);
+			Add<SpriteRenderer>(shot);
+			shootScript shoot = Add<shootScript>(shot);
 			shoot.spriteScript = sprite;
 			Fill(shoot, "container", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		}
@@ -274,6 +301,7 @@ public static class Scene
 		Add<Camera>(obj);
 		CameraScript cam = Add<CameraScript>(obj);
 		cam.id = id;
+		cam.CP = (CameraScript.CameraPerson)index;
 		Add<ColorCorrectionCurves>(obj);
 		Add<SpriteRenderer>(Obj("Black", obj));
 		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "circle", "icons=3");

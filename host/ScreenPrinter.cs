@@ -9,6 +9,14 @@ public class ScreenPrinter
 {
 	readonly TextWriter output;
 	string lastState, lastMenu, lastMatch, lastHud;
+	// GameManager's state at the frame's start and each one it passes, seen after each script's Update.
+	readonly List<string> trail = new List<string>();
+	string lastRound, lastWin;
+	readonly Dictionary<PlayerScript, string> flags = new Dictionary<PlayerScript, string>();
+	readonly Dictionary<TileScript, int> grass = new Dictionary<TileScript, int>();
+	readonly HashSet<Component> effects = new HashSet<Component>();
+	readonly Dictionary<PlayerScript, string> spawned = new Dictionary<PlayerScript, string>();
+	Grid mapShown;
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
@@ -22,7 +30,7 @@ public class ScreenPrinter
 
 	static string Describe(PlayerScript p)
 	{
-		if (p == null || !p.enabled) return "-";
+		if (p == null || !p.enabled && p.astate != PlayerScript.ActiveStatus.Dead) return "-";
 		return "(" + p.pX + "," + p.pY + ") " + p.astate + " " + p.pstate + " vis " + p.visibility + " " + p.power;
 	}
 
@@ -83,6 +91,20 @@ public class ScreenPrinter
 		last = now;
 	}
 
+	public void Watch()
+	{
+		GameManager gm = GameManager.ins;
+		if (gm == null) return;
+		string now = gm.state.ToString();
+		if (trail.Count == 0 || trail[trail.Count - 1] != now) trail.Add(now);
+	}
+
+	static bool Playing(Component c, string clip)
+	{
+		Animation a = c ? c.GetComponent<Animation>() : null;
+		return a != null && clip != null && a.playing == clip && a.isPlaying;
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -91,6 +113,10 @@ public class ScreenPrinter
 		PlayerScript p2 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 2);
 		string state = gm == null ? "no GameManager" : gm.state + " menu " + MenuManager.menuNum + Menu(gm) + " score " + gm.p1score + "-" + gm.p2score +
 			" | P1 " + Describe(p1) + " | P2 " + Describe(p2);
+		// A frame that passed through more than one state: every state it went through, in order.
+		if (trail.Count > 2) output.WriteLine(Engine.frame + " states " + string.Join(">", trail));
+		trail.Clear();
+		if (gm != null) trail.Add(gm.state.ToString());
 		if (state != lastState)
 		{
 			output.WriteLine(Engine.frame + " " + state);
@@ -99,8 +125,90 @@ public class ScreenPrinter
 		Changed(ref lastMenu, MenuLine(gm));
 		Changed(ref lastMatch, MatchLine(gm));
 		Changed(ref lastHud, Hud());
+		if (gm != null)
+		{
+			string round = "round " + gm.currentRound + " go " + gm.go + " inst " + gm.inst + " tutorial " + gm.tutorial +
+				" streak " + gm.currentStreak1 + "-" + gm.currentStreak2;
+			if (round != lastRound && gm.state >= GameManager.GameState.Setup4) output.WriteLine(Engine.frame + " " + round);
+			lastRound = round;
+		}
+		foreach (PlayerScript p in new[] { p1, p2 })
+		{
+			if (p == null || !p.enabled || p.myCamera == null) continue;
+			// What the round start gave this player: camera, character sprite, shadow, taunt.
+			string spawn = "P" + p.id + " camera " + p.myCamera.name + " " + p.camScript.CP + " sprite " + (p.sObj ? p.sObj.name : "-") +
+				" shadow " + (p.fObj ? p.fObj.name : "-") + " taunt " + (p.tauntBubble.sprite ? p.tauntBubble.sprite.name : "-");
+			if (spawned.TryGetValue(p, out string had) && had == spawn) continue;
+			spawned[p] = spawn;
+			output.WriteLine(Engine.frame + " spawn " + spawn);
+		}
+		// The winner's side of a round: the clip its character plays and the game's time scale.
+		PlayerScript won = new[] { p1, p2 }.FirstOrDefault(p => p != null && p.astate == PlayerScript.ActiveStatus.Won);
+		string win = won == null || won.myS == null ? null : "win P" + won.id + " anim " + won.myS.GetComponent<Animation>().playing + " timescale " + Time.timeScale;
+		if (win != null && win != lastWin) output.WriteLine(Engine.frame + " " + win);
+		lastWin = win;
+		foreach (PlayerScript p in new[] { p1, p2 })
+		{
+			if (p == null || !p.enabled) continue;
+			// What a player does besides moving: zoom, look around, taunt (and the taunt clip), shake grass.
+			string f = string.Join(",", new[] {
+				p.getClose ? "zoom" : null, p.lookingAround ? "look" : null, p.taunting ? "taunt" : null,
+				p.ouchAnim.playing == "TAUNTanim" && p.ouchAnim.isPlaying ? "TAUNTanim" : null, Playing(p.myS, p.myS ? p.myS.shakeAnim : null) ? "shake" : null
+			}.Where(x => x != null));
+			if ((flags.TryGetValue(p, out string had) ? had : "") != f) output.WriteLine(Engine.frame + " P" + p.id + " does " + (f == "" ? "-" : f));
+			flags[p] = f;
+		}
+		// In play: grass that changes its state, birds that fly off, ripples on the water.
+		if (gm != null && gm.state == GameManager.GameState.Game)
+		{
+			foreach (TileScript t in Engine.SceneComponents<TileScript>())
+			{
+				if (grass.TryGetValue(t, out int had) && had != t.grassState)
+					output.WriteLine(Engine.frame + " grass (" + t.pos.x + "," + t.pos.y + ") " + had + ">" + t.grassState);
+				grass[t] = t.grassState;
+			}
+			foreach (Component c in Engine.SceneComponents<BirdScript>().Cast<Component>().Concat(Engine.SceneComponents<RippleScript>()))
+				if (effects.Add(c))
+					output.WriteLine(Engine.frame + " " + (c is BirdScript ? "birds" : "ripple") + " at (" + c.transform.position.x.ToString("0.#") + "," + c.transform.position.y.ToString("0.#") + ")");
+		}
+		else grass.Clear();
+		Grid world = Engine.SceneComponents<Grid>().FirstOrDefault();
+		if (gm != null && world != null && world != mapShown && world.grid != null && gm.state >= GameManager.GameState.Setup4)
+		{
+			output.WriteLine(Engine.frame + " " + Map(gm, world));
+			mapShown = world;
+		}
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
+	}
+
+	// The built map: kind and size, what each cell holds, the tagged tiles, the start cells and
+	// facings, and the range of each player's levels over the cells.
+	static string Map(GameManager gm, Grid world)
+	{
+		int empty = 0, min1 = int.MaxValue, max1 = int.MinValue, min2 = int.MaxValue, max2 = int.MinValue;
+		var tags = new SortedDictionary<string, List<string>>();
+		for (int y = 0; y < world.grid.GetLength(1); y++)
+			for (int x = 0; x < world.grid.GetLength(0); x++)
+			{
+				GameObject cell = world.grid[x, y];
+				if (cell == null) { empty++; continue; }
+				if (!tags.TryGetValue(cell.tag, out List<string> at)) tags[cell.tag] = at = new List<string>();
+				at.Add("(" + x + "," + y + ")");
+				TileScript t = cell.GetComponent<TileScript>();
+				if (t == null) continue;
+				min1 = System.Math.Min(min1, t.level); max1 = System.Math.Max(max1, t.level);
+				min2 = System.Math.Min(min2, t.level2); max2 = System.Math.Max(max2, t.level2);
+			}
+		MManager mm = world.mgmt;
+		string text = "map " + gm.map + (gm.map == GameManager.Map.Handmade ? " " + world.whichMap : "") + " " +
+			world.width + "x" + world.length + (empty > 0 ? " empty " + empty : "");
+		foreach (var tag in tags)
+			text += " | " + tag.Key + " " + tag.Value.Count + (tag.Key == "Tile" ? "" : " " + string.Join(" ", tag.Value));
+		text += " | levels P1 " + min1 + ".." + max1 + " P2 " + min2 + ".." + max2;
+		text += " | start P1 (" + mm.startPos[0].x + "," + mm.startPos[0].y + ") facing " + mm.mapOrientation1 +
+			" P2 (" + mm.startPos[1].x + "," + mm.startPos[1].y + ") facing " + mm.mapOrientation2;
+		return text;
 	}
 
 	void Text(Component c, string text)
