@@ -132,9 +132,14 @@ public static class Scene
 		ps.attackLasts = 0.3f;
 		GameObject mySound = Obj("mySound", obj);
 		ps.mySound = Add<SpriteRenderer>(mySound);
-		Fill(Add<Listen>(mySound), "kidSound=3").playerObj = obj;
+		Listen listen = Fill(Add<Listen>(mySound), "kidSound=3");
+		listen.playerObj = obj;
+		// The kid's listening rings show only while the kid listens.
+		foreach (SpriteRenderer ring in listen.kidSound) ring.enabled = false;
 		Fill(ps, "fakePlayer", "spPos", "sound", "lookMarker", "exclamation", "sweatAnim", "ouchAnim", "whiteOut", "here",
 			"theirSound", "ouchSpeech", "ouches=5", "tauntBubble", "taunts=6", "bubbles", "tutAnim");
+		// The dog's marker on this player shows only once a dog has found them.
+		ps.here.enabled = false;
 		AbilityScript abil = Add<AbilityScript>(obj);
 		abil.dogObj = Engine.MakeAsset(Dog);
 		abil.flashObj = Engine.MakeAsset(() => AbilityObject(abilObjScript.objectType.Flashbang));
@@ -232,13 +237,18 @@ public static class Scene
 		Fill(sprite, "matReady", "head", "body", "butt", "rarm", "rhand", "knife", "larm", "lhand", "rleg", "lleg",
 			"KLeft", "KRight", "KUp", "KDown", "KHere", "headHolder", "SR");
 		Fill(sprite, sizes[index].Split(','));
+		// Unity's serializer gives a public array the scene leaves unset an empty array, not null.
+		foreach (var f in typeof(mySprite).GetFields())
+			if (f.FieldType.IsArray && f.GetValue(sprite) == null) f.SetValue(sprite, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
 		WinScript win = Add<WinScript>(Obj("Win", obj));
 		win.spriteScript = sprite;
 		Fill(win, "Down", "Up", "Side", "Here", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		if (index == 3)
 		{
 			Fill(sprite, "rope");
-			shootScript shoot = Add<shootScript>(Obj("Shoot", obj));
+			GameObject shot = Obj("Shoot", obj);
+			Add<SpriteRenderer>(shot);
+			shootScript shoot = Add<shootScript>(shot);
 			shoot.spriteScript = sprite;
 			Fill(shoot, "container", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");
 		}
@@ -263,7 +273,8 @@ public static class Scene
 		cam.id = id;
 		Add<ColorCorrectionCurves>(obj);
 		Add<SpriteRenderer>(Obj("Black", obj));
-		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "circle", "icons=3");
+		// The charge circle starts empty; holding Ability grows it.
+		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "circle", "icons=3").circle.transform.localScale = Vector3.zero;
 		GameObject vis = Obj("VisibilityIcon", obj);
 		Add<Animation>(vis);
 		Add<SpriteRenderer>(vis);

@@ -8,7 +8,8 @@ using UnityEngine;
 public class ScreenPrinter
 {
 	readonly TextWriter output;
-	string lastState;
+	string lastState, lastAbilities = "- | -";
+	readonly Dictionary<TileScript, string> grass = new Dictionary<TileScript, string>();
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
@@ -48,9 +49,60 @@ public class ScreenPrinter
 			output.WriteLine(Engine.frame + " " + state);
 			lastState = state;
 		}
+		Abilities(p1, p2);
+		Grass();
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
 	}
+
+	// The abilities' part of the screen: each player's ability icon (shown or hidden, how full its
+	// circle is), view size, kid's listening rings, and the ability objects on the map.
+	void Abilities(PlayerScript p1, PlayerScript p2)
+	{
+		string line = Ability(p1) + " | " + Ability(p2);
+		foreach (DogScript d in Engine.SceneComponents<DogScript>())
+			line += " | " + d.name + Cell(d.transform.position) + (d.bark ? " barks" : "") + (d.enemy.here.enabled ? " marks P" + d.eid : "");
+		foreach (abilObjScript a in Engine.SceneComponents<abilObjScript>())
+			line += " | " + a.name + Cell(a.transform.position) + " on " + TileAt(a.transform.position).tag;
+		if (line == lastAbilities) return;
+		lastAbilities = line;
+		output.WriteLine(Engine.frame + " abilities " + line);
+	}
+
+	static string Ability(PlayerScript p)
+	{
+		if (p == null || !p.enabled) return "-";
+		abilityIcon icon = Engine.SceneComponents<abilityIcon>().FirstOrDefault(i => i.myPlayer == p);
+		string s = "P" + p.id;
+		if (icon != null) s += " icon " + (icon.icons[0].enabled ? "shown " : "hidden ") + (int)(icon.circle.transform.localScale.x / 0.08f * 4) * 25 + "%";
+		s += " view " + p.cameraSize.ToString("F1") + " rings " + p.mySound.GetComponent<Listen>().kidSound.Count(r => r.enabled);
+		if (p.GetComponent<AbilityScript>().kidZoomed)
+		{
+			Vector3 d = p.lookMarker.transform.position - p.transform.position;
+			s += " toward (" + System.Math.Sign(System.Math.Round(d.x, 1)) + "," + System.Math.Sign(System.Math.Round(d.y, 1)) + ")";
+		}
+		return s;
+	}
+
+	// A tile's grass clip that starts playing (a step, a shake, the dog or the bull in the grass).
+	void Grass()
+	{
+		foreach (TileScript t in Engine.SceneComponents<TileScript>())
+		{
+			string clip = t.tileAnim != null && t.tileAnim.isPlaying ? t.tileAnim.playing : null;
+			grass.TryGetValue(t, out string had);
+			if (clip == had) continue;
+			grass[t] = clip;
+			if (clip != null) output.WriteLine(Engine.frame + " grass" + Cell(t.transform.position) + " " + clip);
+		}
+	}
+
+	static GameObject TileAt(Vector3 v)
+	{
+		return Engine.SceneComponents<Grid>().First().grid[(int)System.Math.Round(v.x), (int)System.Math.Round(v.y)];
+	}
+
+	static string Cell(Vector3 v) { return " (" + (int)System.Math.Round(v.x) + "," + (int)System.Math.Round(v.y) + ")"; }
 
 	void Text(Component c, string text)
 	{

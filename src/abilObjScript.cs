@@ -110,12 +110,11 @@ public class abilObjScript : MonoBehaviour {
 
 		if (!shook) {
 			// Tries random offsets from -1 to 1 on each axis, which may pick the player's own
-			// tile, until the target is in range; the upper bound uses <=, so an index equal to
-			// width or length is also accepted.
+			// tile, until the target is in range.
 			while (target == null) {
 				x = Random.Range (-1, 2);
 				y = Random.Range (-1, 2);
-				if (xPos + x > -1 && xPos + x <= gridScript.width && yPos + y > -1 && yPos + y <= gridScript.length) {
+				if (xPos + x > -1 && xPos + x < gridScript.width && yPos + y > -1 && yPos + y < gridScript.length) {
 					target = gridScript.grid [xPos + x, yPos + y];
 				} else {
 					target = null;
