@@ -145,9 +145,14 @@ public static class Scene
 		ps.attackLasts = 0.3f;
 		GameObject mySound = Obj("mySound", obj);
 		ps.mySound = Add<SpriteRenderer>(mySound);
-		Fill(Add<Listen>(mySound), "kidSound=3").playerObj = obj;
+		Listen listen = Fill(Add<Listen>(mySound), "kidSound=3");
+		listen.playerObj = obj;
+		// The kid's listening rings show only while the kid listens.
+		foreach (SpriteRenderer ring in listen.kidSound) ring.enabled = false;
 		Fill(ps, "fakePlayer", "spPos", "sound", "lookMarker", "exclamation", "sweatAnim", "ouchAnim", "whiteOut", "here",
 			"theirSound", "ouchSpeech", "ouches=5", "tauntBubble", "taunts=6", "bubbles", "tutAnim");
+		// The dog's marker on this player shows only once a dog has found them.
+		ps.here.enabled = false;
 		AbilityScript abil = Add<AbilityScript>(obj);
 		abil.dogObj = Engine.MakeAsset(Dog);
 		abil.flashObj = Engine.MakeAsset(() => AbilityObject(abilObjScript.objectType.Flashbang));
@@ -304,7 +309,8 @@ public static class Scene
 		cam.CP = (CameraScript.CameraPerson)index;
 		Add<ColorCorrectionCurves>(obj);
 		Add<SpriteRenderer>(Obj("Black", obj));
-		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "circle", "icons=3");
+		// The charge circle starts empty; holding Ability grows it.
+		Fill(Add<abilityIcon>(Obj("abilityIcon", obj)), "circle", "icons=3").circle.transform.localScale = Vector3.zero;
 		GameObject vis = Obj("VisibilityIcon", obj);
 		Add<Animation>(vis);
 		Add<SpriteRenderer>(vis);
