@@ -35,6 +35,26 @@ public class ScreenPrinter
 		return string.Format(" cam ({0:F0},{1:F0}) panel {2:F1}", cam.x, cam.y, menu.bottom.transform.localPosition.y);
 	}
 
+	// While the match is paused or the title fades in: the time scale when not 1, the pause and
+	// fade images shown, and how many InGameBehaviours are paused.
+	static string Pause()
+	{
+		string s = Time.timeScale != 1f ? " time " + Time.timeScale : "";
+		var shown = Engine.SceneComponents<UnityEngine.UI.Image>().Where(i => i.enabled && (i.CompareTag("Bush") || i.name == "Ctrl" || i.name == "BackToMenu"))
+			.Select(i => i.CompareTag("Bush") ? "Bush" : i.name).Concat(Engine.SceneComponents<SpriteRenderer>().Where(r => r.enabled && r.name == "Dark").Select(r => r.name));
+		if (shown.Any()) s += " shown " + string.Join(",", shown);
+		int paused = Engine.SceneComponents<InGameBehaviour>().Count(b => b.paused);
+		if (paused > 0) s += " paused " + paused;
+		return s.Length == 0 ? "" : " |" + s;
+	}
+
+	// The old scene's last look when Application.LoadLevel takes effect: the pause and fade images
+	// and how many player cameras are left.
+	public void Unloading()
+	{
+		output.WriteLine(Engine.frame + " scene reloads | player cameras " + Engine.SceneComponents<CameraScript>().Count() + Pause());
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -42,7 +62,7 @@ public class ScreenPrinter
 		PlayerScript p1 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 1);
 		PlayerScript p2 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 2);
 		string state = gm == null ? "no GameManager" : gm.state + " menu " + MenuManager.menuNum + Menu(gm) + " score " + gm.p1score + "-" + gm.p2score +
-			" | P1 " + Describe(p1) + " | P2 " + Describe(p2);
+			" | P1 " + Describe(p1) + " | P2 " + Describe(p2) + Pause();
 		if (state != lastState)
 		{
 			output.WriteLine(Engine.frame + " " + state);

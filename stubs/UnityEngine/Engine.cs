@@ -16,6 +16,8 @@ namespace UnityEngine
 		public static Action SceneBuilder;
 		/// <summary>Receives every log line and every exception a script throws.</summary>
 		public static Action<string> Log = Console.WriteLine;
+		/// <summary>Called when Application.LoadLevel takes effect, before the old scene's objects go.</summary>
+		public static Action Unloading;
 		public static int frame;
 		public static bool quitRequested;
 		internal static bool makingAssets;
@@ -342,6 +344,7 @@ namespace UnityEngine
 			if (loadRequested)
 			{
 				loadRequested = false;
+				Unloading?.Invoke();
 				foreach (GameObject go in scene.Where(g => !g.destroyed && g.transform.parent == null && !g.keepOnLoad).ToList())
 					DestroyNow(go);
 				BuildScene();
