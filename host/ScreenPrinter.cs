@@ -10,6 +10,7 @@ public class ScreenPrinter
 	readonly TextWriter output;
 	string lastState;
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
+	readonly Dictionary<AudioSource, float> volumes = new Dictionary<AudioSource, float>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
 
@@ -17,7 +18,9 @@ public class ScreenPrinter
 
 	public void Sound(AudioSource source, AudioClip clip, bool oneShot)
 	{
-		output.WriteLine(Engine.frame + " sound " + source.name + (oneShot ? " one-shot " : " plays ") + clip.name);
+		Transform parent = source.transform.parent;
+		output.WriteLine(Engine.frame + " sound " + source.name + (oneShot ? " one-shot " : " plays ") + clip.name +
+			(source.pitch != 1f ? " pitch " + source.pitch.ToString("F2") : "") + (parent != null ? " of " + parent.name : ""));
 	}
 
 	static string Describe(PlayerScript p)
@@ -70,6 +73,12 @@ public class ScreenPrinter
 		}
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
+		foreach (AudioSource a in Engine.SceneComponents<AudioSource>())
+		{
+			if ((volumes.TryGetValue(a, out float had) ? had : 1f) == a.volume) continue;
+			volumes[a] = a.volume;
+			output.WriteLine(Engine.frame + " volume " + a.name + ": " + a.volume);
+		}
 	}
 
 	void Text(Component c, string text)

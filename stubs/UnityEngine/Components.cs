@@ -135,7 +135,13 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
+		AudioClip current;
+		/// <summary>Assigning another clip stops the one playing; the new one waits for Play.</summary>
+		public AudioClip clip
+		{
+			get { return current; }
+			set { if (value != current) Stop(); current = value; }
+		}
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
@@ -143,11 +149,12 @@ namespace UnityEngine
 		/// <summary>Called when a clip starts or a one-shot fires, so the host can show it.</summary>
 		public static Action<AudioSource, AudioClip, bool> Played;
 
-		public bool isPlaying { get { return clip != null && Time.time < endsAt; } }
+		// Sound plays in real time, whatever Time.timeScale is.
+		public bool isPlaying { get { return clip != null && Time.realtimeSinceStartup < endsAt; } }
 		public void Play()
 		{
 			if (clip == null) return;
-			endsAt = loop ? float.MaxValue : Time.time + clip.length;
+			endsAt = loop ? float.MaxValue : Time.realtimeSinceStartup + clip.length;
 			Played?.Invoke(this, clip, false);
 		}
 		public void Stop() { endsAt = float.MinValue; }

@@ -45,6 +45,9 @@ public class PauseTests
 		Assert.Equal("1225 scene reloads | player cameras 0 | shown Dark", run.Find("scene reloads"));
 		Assert.StartsWith("1226 Splash menu 1 cam (0,0)", StateAt(run, 1226));
 		Assert.DoesNotContain("| time", StateAt(run, 1226));
+		// The kept AudioManager goes back to the menu song; the reloaded copy removed itself.
+		Assert.Equal("1226 sound AudioManager plays Songs0", run.Find("1226 sound"));
+		Assert.DoesNotContain(run.Lines, l => l.Contains("_AudioManager"));
 		Assert.Contains(run.Lines, l => l.Contains(" Setup0 menu 1 ") && int.Parse(l.Split(' ')[0]) > 1226);
 		Assert.Contains(" Prepare menu 1 ", StateAt(run, int.MaxValue));
 	}
