@@ -73,6 +73,11 @@ public static class Scene
 		hud.Border = Add<Image>(Obj("Border", canvas));
 		Fill(hud, "readyText", "circumstances=3", "timer", "newHigh", "turnTimer", "gameTimerText", "P1Go", "P2Go",
 			"Norths", "coin", "placeHere", "stopWatch=4", "stopWatchAnim", "coinAnim", "CallIt", "inst=6");
+		// The coin toss's coin, its call and the "place here" mark start hidden: CanvasScript shows
+		// them for the first hide-and-seek round only.
+		hud.coin.SetActive(false);
+		hud.placeHere.SetActive(false);
+		hud.CallIt.enabled = false;
 		GameObject uiCam = Obj("UICamera");
 		Add<Camera>(uiCam);
 		Fill(Add<UICamScript>(uiCam), "bottom", "top", "WonArm", "LostArm", "results=3", "numbers=3", "arms=6", "stats", "armObj");

@@ -58,6 +58,21 @@ public class ScreenPrinter
 		output.WriteLine(Engine.frame + " scene reloads | player cameras " + Engine.SceneComponents<CameraScript>().Count() + Pause());
 	}
 
+	// In hide-and-seek: the active player, the coin toss's flags, and the coin and its call shown.
+	static string Seek(GameManager gm)
+	{
+		if (gm.mode != GameManager.GameMode.HideSeek) return "";
+		string s = " | seek active " + gm.activePlayer + (gm.flipCoin ? " flipCoin" : "") + (gm.flipped ? " flipped" : "") + (gm.turnDecided ? " turnDecided" : "");
+		CanvasScript hud = Engine.SceneComponents<CanvasScript>().FirstOrDefault();
+		if (hud != null && hud.coin.activeSelf) s += " coin" + (hud.coinAnim.playing != null ? " " + hud.coinAnim.playing : "");
+		if (hud != null && hud.CallIt.enabled) s += " CallIt";
+		foreach (PlayerScript p in Engine.SceneComponents<PlayerScript>().Where(p => p.enabled && p.abilScript != null && !p.abilScript.oneOff))
+			s += " P" + p.id + " ability spent";
+		foreach (CameraScript cam in Engine.SceneComponents<CameraScript>().Where(c => c.roleText.enabled))
+			s += " P" + cam.id + " " + (cam.roleText.sprite == null ? "-" : cam.roleText.sprite.name);
+		return s;
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -65,7 +80,7 @@ public class ScreenPrinter
 		PlayerScript p1 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 1);
 		PlayerScript p2 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 2);
 		string state = gm == null ? "no GameManager" : gm.state + " menu " + MenuManager.menuNum + Menu(gm) + " score " + gm.p1score + "-" + gm.p2score +
-			" | P1 " + Describe(p1) + " | P2 " + Describe(p2) + Pause();
+			" | P1 " + Describe(p1) + " | P2 " + Describe(p2) + Seek(gm) + Pause();
 		if (state != lastState)
 		{
 			output.WriteLine(Engine.frame + " " + state);
