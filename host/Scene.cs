@@ -237,6 +237,9 @@ public static class Scene
 		Fill(sprite, "matReady", "head", "body", "butt", "rarm", "rhand", "knife", "larm", "lhand", "rleg", "lleg",
 			"KLeft", "KRight", "KUp", "KDown", "KHere", "headHolder", "SR");
 		Fill(sprite, sizes[index].Split(','));
+		// Unity serializes a public array the prefab leaves unset as empty, never null.
+		foreach (System.Reflection.FieldInfo f in typeof(mySprite).GetFields())
+			if (f.FieldType.IsArray && f.GetValue(sprite) == null) f.SetValue(sprite, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
 		WinScript win = Add<WinScript>(Obj("Win", obj));
 		win.spriteScript = sprite;
 		Fill(win, "Down", "Up", "Side", "Here", "Hunters=4", "Mechanics=4", "Hitwoman=4", "Kid=4", "Matador=4", "Botanist=4");

@@ -22,4 +22,18 @@ public class SoundTests
 		Assert.True(run.FrameOf("one-shot attackFX2 of Sound1") > run.FrameOf(" Won Fine vis 1 Mechanic"));
 		Assert.Null(run.Find("prepareFX0"));
 	}
+
+	[Fact]
+	public void TheHitwomansAimAndShotAndTheHuntersWhistle()
+	{
+		// P1 picks the Hitwoman (UpArrow on the character screen); in play, P1 aims up with
+		// Ability held past a second and lets go (a miss); P2 (Hunter) taps Ability meanwhile.
+		GameRun run = GameRun.Start("60\n2 Return\n60\n2 Return\n60\n2 Return\n60\n2 UpArrow\n30\n2 Slash\n30\n2 C\n30\n2 Slash\n30\n2 C\n668\n" +
+			"216 UpArrow W\n10 Period UpArrow E\n60 Period UpArrow\n60\n", 1);
+		run.NoExceptions();
+		Assert.Contains(" Hitwoman ", run.Find(" Game "));
+		Assert.Equal("1261 sound ActionSource one-shot prepareFX3 of Sound1", run.Find("prepareFX3"));
+		Assert.Equal("1261 sound ActionSource one-shot whistle of Sound2", run.Find("whistle"));
+		Assert.Matches(@"^1337 sound ActionSource one-shot attackFX3 pitch (0\.9[5-9]|1\.[0-4]\d) of Sound1$", run.Find("attackFX3"));
+	}
 }
