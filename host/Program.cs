@@ -49,6 +49,7 @@ public static class Program
 		ScreenPrinter screen = new ScreenPrinter(output);
 		Engine.Log = screen.Line;
 		Engine.AfterEachUpdate = screen.Watch;
+		Engine.Unloading = screen.Unloading;
 		AudioSource.Played = screen.Sound;
 		Engine.SceneBuilder = Scene.Build;
 		Engine.LoadFirstScene();

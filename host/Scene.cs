@@ -80,6 +80,11 @@ public static class Scene
 		hud.newHigh.enabled = false;
 		hud.P1Go.SetActive(false);
 		hud.P2Go.SetActive(false);
+		// The coin toss's coin, its call and the "place here" mark start hidden: CanvasScript shows
+		// them for the first hide-and-seek round only.
+		hud.coin.SetActive(false);
+		hud.placeHere.SetActive(false);
+		hud.CallIt.enabled = false;
 		GameObject uiCam = Obj("UICamera");
 		Add<Camera>(uiCam);
 		UICamScript results = Fill(Add<UICamScript>(uiCam), "bottom", "top", "WonArm", "LostArm", "results=3", "numbers=3", "arms=6", "stats", "armObj");

@@ -20,6 +20,7 @@ public class ScreenPrinter
 	string lastAbilities = "- | -";
 	readonly Dictionary<TileScript, string> grassClips = new Dictionary<TileScript, string>();
 	readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
+	readonly Dictionary<AudioSource, float> volumes = new Dictionary<AudioSource, float>();
 
 	public ScreenPrinter(TextWriter output) { this.output = output; }
 
@@ -27,7 +28,9 @@ public class ScreenPrinter
 
 	public void Sound(AudioSource source, AudioClip clip, bool oneShot)
 	{
-		output.WriteLine(Engine.frame + " sound " + source.name + (oneShot ? " one-shot " : " plays ") + clip.name);
+		Transform parent = source.transform.parent;
+		output.WriteLine(Engine.frame + " sound " + source.name + (oneShot ? " one-shot " : " plays ") + clip.name +
+			(source.pitch != 1f ? " pitch " + source.pitch.ToString("F2") : "") + (parent != null ? " of " + parent.name : ""));
 	}
 
 	static string Describe(PlayerScript p)
@@ -107,6 +110,41 @@ public class ScreenPrinter
 		return a != null && clip != null && a.playing == clip && a.isPlaying;
 	}
 
+	// While the match is paused or the title fades in: the time scale when not 1, the pause and
+	// fade images shown, and how many InGameBehaviours are paused.
+	static string Pause()
+	{
+		string s = Time.timeScale != 1f ? " time " + Time.timeScale : "";
+		var shown = Engine.SceneComponents<UnityEngine.UI.Image>().Where(i => i.enabled && (i.CompareTag("Bush") || i.name == "Ctrl" || i.name == "BackToMenu"))
+			.Select(i => i.CompareTag("Bush") ? "Bush" : i.name).Concat(Engine.SceneComponents<SpriteRenderer>().Where(r => r.enabled && r.name == "Dark").Select(r => r.name));
+		if (shown.Any()) s += " shown " + string.Join(",", shown);
+		int paused = Engine.SceneComponents<InGameBehaviour>().Count(b => b.paused);
+		if (paused > 0) s += " paused " + paused;
+		return s.Length == 0 ? "" : " |" + s;
+	}
+
+	// The old scene's last look when Application.LoadLevel takes effect: the pause and fade images
+	// and how many player cameras are left.
+	public void Unloading()
+	{
+		output.WriteLine(Engine.frame + " scene reloads | player cameras " + Engine.SceneComponents<CameraScript>().Count() + Pause());
+	}
+
+	// In hide-and-seek: the active player, the coin toss's flags, and the coin and its call shown.
+	static string Seek(GameManager gm)
+	{
+		if (gm.mode != GameManager.GameMode.HideSeek) return "";
+		string s = " | seek active " + gm.activePlayer + (gm.flipCoin ? " flipCoin" : "") + (gm.flipped ? " flipped" : "") + (gm.turnDecided ? " turnDecided" : "");
+		CanvasScript hud = Engine.SceneComponents<CanvasScript>().FirstOrDefault();
+		if (hud != null && hud.coin.activeSelf) s += " coin" + (hud.coinAnim.playing != null ? " " + hud.coinAnim.playing : "");
+		if (hud != null && hud.CallIt.enabled) s += " CallIt";
+		foreach (PlayerScript p in Engine.SceneComponents<PlayerScript>().Where(p => p.enabled && p.abilScript != null && !p.abilScript.oneOff))
+			s += " P" + p.id + " ability spent";
+		foreach (CameraScript cam in Engine.SceneComponents<CameraScript>().Where(c => c.roleText.enabled))
+			s += " P" + cam.id + " " + (cam.roleText.sprite == null ? "-" : cam.roleText.sprite.name);
+		return s;
+	}
+
 	public void Show()
 	{
 		GameManager gm = GameManager.ins;
@@ -114,7 +152,7 @@ public class ScreenPrinter
 		PlayerScript p1 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 1);
 		PlayerScript p2 = players.FirstOrDefault(p => p.GetComponent<Controller>().id == 2);
 		string state = gm == null ? "no GameManager" : gm.state + " menu " + MenuManager.menuNum + Menu(gm) + " score " + gm.p1score + "-" + gm.p2score +
-			" | P1 " + Describe(p1) + " | P2 " + Describe(p2);
+			" | P1 " + Describe(p1) + " | P2 " + Describe(p2) + Seek(gm) + Pause();
 		// A frame that passed through more than one state: every state it went through, in order.
 		if (trail.Count > 2) output.WriteLine(Engine.frame + " states " + string.Join(">", trail));
 		trail.Clear();
@@ -184,6 +222,12 @@ public class ScreenPrinter
 		Grass();
 		foreach (TextMesh t in Engine.SceneComponents<TextMesh>()) Text(t, t.text);
 		foreach (UnityEngine.UI.Text t in Engine.SceneComponents<UnityEngine.UI.Text>()) Text(t, t.text);
+		foreach (AudioSource a in Engine.SceneComponents<AudioSource>())
+		{
+			if ((volumes.TryGetValue(a, out float had) ? had : 1f) == a.volume) continue;
+			volumes[a] = a.volume;
+			output.WriteLine(Engine.frame + " volume " + a.name + ": " + a.volume);
+		}
 	}
 
 	// The built map: kind and size, what each cell holds, the tagged tiles, the start cells and

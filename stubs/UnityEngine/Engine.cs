@@ -16,6 +16,8 @@ namespace UnityEngine
 		public static Action SceneBuilder;
 		/// <summary>Receives every log line and every exception a script throws.</summary>
 		public static Action<string> Log = Console.WriteLine;
+		/// <summary>Called when Application.LoadLevel takes effect, before the old scene's objects go.</summary>
+		public static Action Unloading;
 		public static int frame;
 		public static bool quitRequested;
 		/// <summary>Called after each script's Update, so the host can see changes made within a frame.</summary>
@@ -345,6 +347,7 @@ namespace UnityEngine
 			if (loadRequested)
 			{
 				loadRequested = false;
+				Unloading?.Invoke();
 				foreach (GameObject go in scene.Where(g => !g.destroyed && g.transform.parent == null && !g.keepOnLoad).ToList())
 					DestroyNow(go);
 				BuildScene();

@@ -44,7 +44,8 @@ public class ResultTests
 		FrameFrom(run, epilogue, "text numbers2: 2");
 		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
 		FrameFrom(run, title, "text styleText0: 3");
-		Assert.Single(run.Lines, l => l.Contains("sound AudioManager plays"));
+		// The kept AudioManager's song goes on through the reloads: the menu song, the match song, the menu song again.
+		Assert.Equal(new[] { "Songs0", "Songs1", "Songs0" }, run.Lines.Where(l => l.Contains("sound AudioManager plays")).Select(l => l.Split(' ').Last()));
 	}
 
 	[Fact]
