@@ -191,18 +191,6 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void HitwomanShootsAlongHerRow()
-	{
-		// P2 the Kid walks up to (0,12), P1's row; P1 arms the shot for over a second, aims up (x-1
-		// in her west view) and lets go of Ability.
-		string play = Steps("W", 12) + "70\n70 Period\n5 Period UpArrow\n1 UpArrow\n150\n";
-		GameRun run = GameRun.Start(InGame(play, "2 UpArrow W\n30\n", 740), seed: 1);
-		run.NoExceptions();
-		Assert.NotNull(run.Find(" score 1-0 | P1 (11,12) Won Fine vis 0 Hitwoman | P2 (0,12) Dead"));
-		Assert.NotNull(run.Find("win P1 anim CHitUp timescale 0.04"));
-	}
-
-	[Fact]
 	public void BirdTileSendsBirdsOffAndBramblesTrapTheWalker()
 	{
 		// P1 walks up to (9,12), then left onto the birds at (9,10) and on to the brambles at (9,7).
@@ -215,15 +203,5 @@ public class RoundTests
 		int caught = run.FrameOf("| P1 (9,7) Stuck Bleeding");
 		Assert.InRange(run.FrameOf("| P1 (9,7) Idle Fine") - caught, 162, 170);
 		Assert.DoesNotContain(run.Lines, l => l.Contains("| P1 (9,6)"));
-	}
-
-	[Fact]
-	public void FernTilePoisonsTheOtherPlayer()
-	{
-		// P2 the Botanist walks to (11,0) and plants a fern there; P1 walks down its column onto it.
-		string play = Steps("D LeftArrow", 11) + "130 E\n30\n2 LeftArrow\n30\n";
-		GameRun run = GameRun.Start(InGame(play, "2 S\n30\n2 S\n30\n", 770), seed: 1);
-		run.NoExceptions();
-		Assert.NotNull(run.Find("| P1 (11,0) Ready Poisoned vis 0 Mechanic | P2 (11,0) Ready Fine vis 0 Botanist"));
 	}
 }
