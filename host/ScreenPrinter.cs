@@ -115,8 +115,8 @@ public class ScreenPrinter
 	static string Pause()
 	{
 		string s = Time.timeScale != 1f ? " time " + Time.timeScale : "";
-		var shown = Engine.SceneComponents<UnityEngine.UI.Image>().Where(i => i.enabled && (i.CompareTag("Bush") || i.name == "Ctrl" || i.name == "BackToMenu"))
-			.Select(i => i.CompareTag("Bush") ? "Bush" : i.name).Concat(Engine.SceneComponents<SpriteRenderer>().Where(r => r.enabled && r.name == "Dark").Select(r => r.name));
+		var shown = Engine.SceneComponents<UnityEngine.UI.Image>().Where(i => i.enabled && (i.tag == "Bush" || i.name == "Ctrl" || i.name == "BackToMenu"))
+			.Select(i => i.tag == "Bush" ? "Bush" : i.name).Concat(Engine.SceneComponents<SpriteRenderer>().Where(r => r.enabled && r.name == "Dark").Select(r => r.name));
 		if (shown.Any()) s += " shown " + string.Join(",", shown);
 		int paused = Engine.SceneComponents<InGameBehaviour>().Count(b => b.paused);
 		if (paused > 0) s += " paused " + paused;

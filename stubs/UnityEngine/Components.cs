@@ -112,19 +112,14 @@ namespace UnityEngine
 			length = Clip(animation).length;
 			return true;
 		}
-		public bool Play() { return playing != null && Play(playing); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void CrossFade(string animation) { Play(animation); }
 		public void Stop() { playing = null; }
 	}
 
-	/// <summary>Mecanim animator: records the state played and the triggers set.</summary>
+	/// <summary>Mecanim animator: records the triggers set.</summary>
 	public class Animator : Behaviour
 	{
-		public string state;
 		public readonly HashSet<string> triggers = new HashSet<string>();
-		public void Play(string stateName) { state = stateName; }
-		public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
 		public void SetTrigger(string name) { triggers.Add(name); }
 	}
 
@@ -144,7 +139,6 @@ namespace UnityEngine
 		}
 		public float volume = 1f;
 		public float pitch = 1f;
-		public bool loop;
 		float endsAt = float.MinValue;
 		/// <summary>Called when a clip starts or a one-shot fires, so the host can show it.</summary>
 		public static Action<AudioSource, AudioClip, bool> Played;
@@ -154,7 +148,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			if (clip == null) return;
-			endsAt = loop ? float.MaxValue : Time.realtimeSinceStartup + clip.length;
+			endsAt = Time.realtimeSinceStartup + clip.length;
 			Played?.Invoke(this, clip, false);
 		}
 		public void Stop() { endsAt = float.MinValue; }

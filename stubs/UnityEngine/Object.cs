@@ -131,7 +131,6 @@ namespace UnityEngine
 			return all;
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -196,10 +195,8 @@ namespace UnityEngine
 		public Transform transform { get { return gameObjectRef.transform; } }
 		public override string name { get { return gameObjectRef.name; } set { gameObjectRef.name = value; } }
 		public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
-		public bool CompareTag(string t) { return gameObjectRef.tag == t; }
 		public T GetComponent<T>() { return gameObjectRef.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObjectRef.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObjectRef.GetComponents<T>(); }
 		public void SendMessage(string methodName) { gameObjectRef.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObjectRef.SendMessage(methodName, value); }
 
@@ -279,16 +276,6 @@ namespace UnityEngine
 			get { return parentRef == null ? localRotation : parentRef.rotation * localRotation; }
 			set { localRotation = parentRef == null ? value : Quaternion.Inverse(parentRef.rotation) * value; }
 		}
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
@@ -317,7 +304,7 @@ namespace UnityEngine
 			}
 		}
 		internal bool enabledRaw { set { enabledFlag = value; } }
-		public bool isActiveAndEnabled { get { return enabledFlag && gameObjectRef.activeInHierarchy; } }
+
 	}
 
 	public class MonoBehaviour : Behaviour
