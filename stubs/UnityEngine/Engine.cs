@@ -380,7 +380,7 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 
-		internal static GameObject Clone(GameObject src, Transform parent, Vector3? position = null, Quaternion? rotation = null)
+		internal static GameObject Clone(GameObject src, Vector3? position, Quaternion? rotation)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			bool was = makingAssets;
@@ -396,7 +396,6 @@ namespace UnityEngine
 			}
 			finally { makingAssets = was; loading = wasLoading; }
 			root.name = src.name + "(Clone)";
-			if (parent != null) root.transform.SetParentRaw(parent);
 			if (position.HasValue) root.transform.position = position.Value;
 			if (rotation.HasValue) root.transform.rotation = rotation.Value;
 			HashSet<GameObject> made = new HashSet<GameObject>(root.Subtree());

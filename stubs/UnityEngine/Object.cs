@@ -64,17 +64,14 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static Object Instantiate(Object original)
+		public static Object Instantiate(Object original) { return Clone(original, null, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
+
+		// Copies the original's whole object and returns the copy of what was asked for.
+		static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = Engine.Clone(src, null);
-			if (original is GameObject) return copy;
-			return copy.components[src.components.IndexOf((Component)original)];
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			GameObject src = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = Engine.Clone(src, null, position, rotation);
+			GameObject copy = Engine.Clone(src, position, rotation);
 			if (original is GameObject) return copy;
 			return copy.components[src.components.IndexOf((Component)original)];
 		}
