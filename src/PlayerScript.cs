@@ -4231,7 +4231,7 @@ public class PlayerScript : InGameBehaviour
                 {
                     GM.currentStreak1 += 1;
 
-                    if(GM.currentStreak2 <= GM.bestStreak2)
+                    if(GM.currentStreak2 <= GM.bestStreak2 || GM.currentStreak2 < 2)
                     {
                         GM.currentStreak2 = 0;
                     }
@@ -4272,7 +4272,7 @@ public class PlayerScript : InGameBehaviour
                 {
                     GM.currentStreak2 += 1;
 
-                    if(GM.currentStreak1 <= GM.bestStreak1)
+                    if(GM.currentStreak1 <= GM.bestStreak1 || GM.currentStreak1 < 2)
                     {
                         GM.currentStreak1 = 0;
                         GM.lastWon = 2;
@@ -4290,8 +4290,7 @@ public class PlayerScript : InGameBehaviour
                     GM.currentStreak2 += 1;
                 }
 
-                // lastWon ends as 2 on every path through this branch, including the one where
-                // neither inner condition matched.
+                // lastWon ends as 2 on every path through this branch.
                 GM.lastWon = 2;
                 GM.p2score += 1;
                 GM.tutorial = 2;

@@ -42,6 +42,8 @@ public class ResultTests
 		FrameFrom(run, epilogue, "text numbers0: 2");
 		FrameFrom(run, epilogue, "text numbers1: 00 : 06");
 		FrameFrom(run, epilogue, "text numbers2: 2");
+		// The loser's streak goes back to 0 at the other's win.
+		Assert.Equal(new[] { "0-0", "0-1", "1-0", "2-0" }, run.Lines.Where(l => l.Contains(" round ")).Select(l => l.Split(' ').Last()).Distinct());
 		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
 		FrameFrom(run, title, "text styleText0: 3");
 		// The kept AudioManager's song goes on through the reloads: the menu song, the match song, the menu song again.
