@@ -308,7 +308,8 @@ public static class Scene
 	static GameObject PlayerCamera(int id, int index)
 	{
 		GameObject obj = Obj("Player" + id + "Cam");
-		Add<Camera>(obj);
+		// Each player's view is its own half of the screen: P1 the right, P2 the left.
+		Add<Camera>(obj).rect = id == 1 ? new Rect(0.5f, 0f, 0.5f, 1f) : new Rect(0f, 0f, 0.5f, 1f);
 		CameraScript cam = Add<CameraScript>(obj);
 		cam.id = id;
 		cam.CP = (CameraScript.CameraPerson)index;
@@ -321,6 +322,8 @@ public static class Scene
 		Add<SpriteRenderer>(vis);
 		Add<VisibilityIconScript>(vis);
 		Fill(cam, "roleText", "you", "killObj", "TopBorder", "BotBorder", "inst", "roles=2", "bodySwap=4", "HSprites=4", "KSprites=2", "MSprites=2", "CSprites=2", "MatSprites=2", "BSprites=2");
+		// The kill graphic shows only once the winner's framing has begun.
+		cam.killObj.SetActive(false);
 		return obj;
 	}
 

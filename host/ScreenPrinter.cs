@@ -11,7 +11,7 @@ public class ScreenPrinter
 	string lastState, lastMenu, lastMatch, lastHud;
 	// GameManager's state at the frame's start and each one it passes, seen after each script's Update.
 	readonly List<string> trail = new List<string>();
-	string lastRound, lastWin;
+	string lastRound, lastWin, lastViews;
 	readonly Dictionary<PlayerScript, string> flags = new Dictionary<PlayerScript, string>();
 	readonly Dictionary<TileScript, int> grass = new Dictionary<TileScript, int>();
 	readonly HashSet<Component> effects = new HashSet<Component>();
@@ -182,9 +182,12 @@ public class ScreenPrinter
 			spawned[p] = spawn;
 			output.WriteLine(Engine.frame + " spawn " + spawn);
 		}
-		// The winner's side of a round: the clip its character plays and the game's time scale.
+		Changed(ref lastViews, Views());
+		// The winner's side of a round: the clip its character plays, the game's time scale, the
+		// kill graphic and the win scene's sprites (WinScript's Down, Up, Side, Here).
 		PlayerScript won = new[] { p1, p2 }.FirstOrDefault(p => p != null && p.astate == PlayerScript.ActiveStatus.Won);
-		string win = won == null || won.myS == null ? null : "win P" + won.id + " anim " + won.myS.GetComponent<Animation>().playing + " timescale " + Time.timeScale;
+		string win = won == null || won.myS == null ? null : "win P" + won.id + " anim " + won.myS.GetComponent<Animation>().playing + " timescale " + Time.timeScale +
+			" kill " + (won.camScript.killObj.activeSelf ? "on" : "off") + " scene " + WinScene(won.myS.GetComponentInChildren<WinScript>());
 		if (win != null && win != lastWin) output.WriteLine(Engine.frame + " " + win);
 		lastWin = win;
 		foreach (PlayerScript p in new[] { p1, p2 })
@@ -228,6 +231,25 @@ public class ScreenPrinter
 			volumes[a] = a.volume;
 			output.WriteLine(Engine.frame + " volume " + a.name + ": " + a.volume);
 		}
+	}
+
+	// The player cameras' viewports as drawn: each rect clipped to the screen, as the engine does.
+	static string Views()
+	{
+		var cams = Engine.SceneComponents<CameraScript>().OrderBy(c => c.id).ToList();
+		if (cams.Count == 0) return "";
+		return "views" + string.Concat(cams.Select(c =>
+		{
+			Rect r = c.GetComponent<Camera>().rect;
+			float x = Mathf.Clamp01(r.x), y = Mathf.Clamp01(r.y);
+			return string.Format(" P{0} ({1:F2},{2:F2},{3:F2},{4:F2})", c.id, x, y, Mathf.Clamp01(r.x + r.width) - x, Mathf.Clamp01(r.y + r.height) - y);
+		}));
+	}
+
+	static string WinScene(WinScript w)
+	{
+		if (w == null) return "-";
+		return string.Join(",", new[] { w.Down, w.Up, w.Side, w.Here }.Select(r => r.sprite == null ? "-" : r.sprite.name));
 	}
 
 	// The built map: kind and size, what each cell holds, the tagged tiles, the start cells and

@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+
 namespace Game.Tests;
 
 /// <summary>
@@ -32,10 +34,18 @@ public class ResultTests
 		GameRun run = GameRun.Start(Start("") + P2WinsRound1 + Again + P1WinsRound2 + Again + P1WinsRound3 + BackToTitle, seed: 2);
 		run.NoExceptions();
 		int end = run.FrameOf(" End menu 1 score 0-1 ");
+		Assert.True(run.FrameOf("win P2 anim HWin", " kill on scene Mechanics0,Mechanics1,Mechanics2,Mechanics3") > end);
 		// Both pressing Attack reloads the scene; the kept GameManager starts the next round at 0-1.
 		int next = FrameFrom(run, end, " Setup0 menu 1 score 0-1 ");
 		FrameFrom(run, next, " Game menu 1 score 0-1 ");
 		end = FrameFrom(run, next, " End menu 1 score 1-1 ");
+		Assert.True(run.FrameOf("win P1 anim MWin", " kill on scene Hunters0,Hunters1,Hunters2,Hunters3") > end);
+		// The split screen: P2's view narrows from the full screen in the first intro, each winner's
+		// view widens to it, and every round starts split again (in-between widths left out).
+		string split = "views P1 (0.50,0.00,0.50,1.00) P2 (0.00,0.00,0.50,1.00)", p2Full = "views P1 (0.50,0.00,0.50,1.00) P2 (0.00,0.00,1.00,1.00)";
+		string p1Full = "views P1 (0.00,0.00,1.00,1.00) P2 (0.00,0.00,0.50,1.00)";
+		Assert.Equal(new[] { split, p2Full, split, p2Full, split, p1Full, split, p1Full },
+			run.Lines.Select(l => l.Substring(l.IndexOf(' ') + 1)).Where(l => l.StartsWith("views ") && !Regex.IsMatch(l, @"\d\.(?!00|50)\d\d")));
 		// 2 of 3 is past half: the results show P1's score, best round time, streak and arm.
 		int epilogue = FrameFrom(run, end, " Epilogue menu 1 score 2-1 ");
 		FrameFrom(run, epilogue, "results on arm arms2");
