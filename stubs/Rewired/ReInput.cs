@@ -20,13 +20,11 @@ namespace Rewired
 
 	public sealed class Player
 	{
-		public readonly int id;
 		readonly Dictionary<string, KeyCode[]> buttons;
 		readonly Dictionary<string, KeyCode[]> axes; // positive key, negative key
 
 		internal Player(int id)
 		{
-			this.id = id;
 			bool one = id == 0;
 			KeyCode up = one ? KeyCode.UpArrow : KeyCode.W, down = one ? KeyCode.DownArrow : KeyCode.S;
 			KeyCode left = one ? KeyCode.LeftArrow : KeyCode.A, right = one ? KeyCode.RightArrow : KeyCode.D;

@@ -1,9 +1,8 @@
 // Stand-in for the Unity engine's rendering, animation, audio and 2D physics components and
 // assets (UnityEngine). Renderers, cameras and audio keep their state (sprite, colour, order,
-// enabled, rect, clip, volume, what plays) and draw or sound nothing. Animation and Animator
-// record the clip that plays and for how long; AudioSource records what it plays.
+// enabled, rect, clip, volume, what plays) and draw or sound nothing. Animation records the clip
+// that plays and for how long; AudioSource records what it plays.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -19,10 +18,7 @@ namespace UnityEngine
 		public float length = 1f;
 	}
 
-	public class AnimationClip : Object
-	{
-		public float length = 0.5f;
-	}
+	public class AnimationClip : Object { }
 
 	public class Renderer : Component
 	{
@@ -47,14 +43,10 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
+	/// <summary>A line through points; it draws nothing, so the points are not kept.</summary>
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[2];
-		public void SetPosition(int index, Vector3 position)
-		{
-			if (index >= positions.Length) Array.Resize(ref positions, index + 1);
-			positions[index] = position;
-		}
+		public void SetPosition(int index, Vector3 position) { }
 	}
 
 	public class Camera : Behaviour
@@ -82,45 +74,32 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text;
-		public Color color = Color.white;
 	}
 
-	/// <summary>Legacy animation: plays clips by name; a clip plays for its length, then stops.</summary>
+	/// <summary>Legacy animation: plays clips by name; each is a placeholder that plays half a second, then stops.</summary>
 	public class Animation : Behaviour
 	{
-		/// <summary>The clips this object has, by name; a name it lacks gets a placeholder clip.</summary>
-		public List<AnimationClip> clips = new List<AnimationClip>();
+		const float clipLength = 0.5f;
 		public string playing;
 		float startedAt;
-		float length;
 
-		AnimationClip Clip(string name)
-		{
-			foreach (AnimationClip c in clips) if (c.name == name) return c;
-			AnimationClip made = new AnimationClip { name = name };
-			clips.Add(made);
-			return made;
-		}
-
-		public bool isPlaying { get { return playing != null && Time.time - startedAt < length; } }
+		public bool isPlaying { get { return playing != null && Time.time - startedAt < clipLength; } }
 
 		public bool Play(string animation)
 		{
 			if (playing == animation && isPlaying) return true;
 			playing = animation;
 			startedAt = Time.time;
-			length = Clip(animation).length;
 			return true;
 		}
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 		public void Stop() { playing = null; }
 	}
 
-	/// <summary>Mecanim animator: records the triggers set.</summary>
+	/// <summary>Mecanim animator: plays nothing, so a trigger set changes nothing.</summary>
 	public class Animator : Behaviour
 	{
-		public readonly HashSet<string> triggers = new HashSet<string>();
-		public void SetTrigger(string name) { triggers.Add(name); }
+		public void SetTrigger(string name) { }
 	}
 
 	public class ParticleSystem : Component
@@ -159,15 +138,13 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 size = new Vector2(1f, 1f);
-		public Vector2 offset;
-		public bool isTrigger = true;
 
 		internal bool Overlaps(Collider2D other)
 		{
-			Vector2 a = Center, b = other.Center, ea = Extents, eb = other.Extents;
+			Vector3 a = transform.position, b = other.transform.position;
+			Vector2 ea = Extents, eb = other.Extents;
 			return Math.Abs(a.x - b.x) < ea.x + eb.x && Math.Abs(a.y - b.y) < ea.y + eb.y;
 		}
-		Vector2 Center { get { return transform.TransformPoint(new Vector3(offset.x, offset.y, 0)); } }
 		Vector2 Extents
 		{
 			get { Vector3 s = transform.lossyScale; return new Vector2(Math.Abs(size.x * s.x) / 2f, Math.Abs(size.y * s.y) / 2f); }

@@ -39,7 +39,7 @@ namespace UnityEngine
 
 		static readonly List<Component> sceneComponents = new List<Component>();
 
-		public static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed); }
+		internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed); }
 
 		/// <summary>The live components of type T in the scene, active or not, in creation order.</summary>
 		public static IEnumerable<T> SceneComponents<T>() where T : Component

@@ -86,7 +86,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -193,7 +192,6 @@ namespace UnityEngine
 		public override string name { get { return gameObjectRef.name; } set { gameObjectRef.name = value; } }
 		public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
 		public T GetComponent<T>() { return gameObjectRef.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObjectRef.GetComponent(type); }
 		public void SendMessage(string methodName) { gameObjectRef.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObjectRef.SendMessage(methodName, value); }
 
@@ -225,7 +223,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentRef;
@@ -250,14 +248,11 @@ namespace UnityEngine
 		internal void DetachRaw() { if (parentRef != null) parentRef.children.Remove(this); parentRef = null; }
 
 		public Transform root { get { Transform t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public Transform Find(string n)
 		{
 			foreach (Transform c in children) if (c.name == n) return c;
 			return null;
 		}
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 lossyScale
 		{
