@@ -30,7 +30,7 @@ namespace UnityEngine
 		static readonly List<Component> pendingAwake = new List<Component>();
 		static bool loading;
 		static readonly List<CoroutineState> coroutines = new List<CoroutineState>();
-		static readonly List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
+		static readonly List<Object> destroyQueue = new List<Object>();
 		static bool loadRequested;
 		static float fixedAccumulator;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -101,19 +101,13 @@ namespace UnityEngine
 			{
 				if (!(c is MonoBehaviour mb) || c.destroyed) continue;
 				if (active) AwakeAndEnable(mb);
-				else
-				{
-					if (mb.enabled) Call(mb, "OnDisable");
-					StopCoroutines(mb, null);
-				}
+				else StopCoroutines(mb, null);
 			}
 		}
 
 		internal static void EnabledChanged(Behaviour b, bool enabled)
 		{
-			if (!(b is MonoBehaviour mb)) return;
-			if (enabled && !mb.awoken) { AwakeAndEnable(mb); return; }
-			Call(mb, enabled ? "OnEnable" : "OnDisable");
+			if (enabled && b is MonoBehaviour mb) AwakeAndEnable(mb);
 		}
 
 		// ---- messages ----
@@ -165,17 +159,15 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string name;
-			public Stack<IEnumerator> stack = new Stack<IEnumerator>();
+			public IEnumerator routine;
 			public Coroutine handle;
-			public object waiting;
 			public float resumeAt;
 			public int yieldFrame;
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
-			CoroutineState co = new CoroutineState { owner = owner, name = name, handle = new Coroutine() };
-			co.stack.Push(routine);
+			CoroutineState co = new CoroutineState { owner = owner, name = name, routine = routine, handle = new Coroutine() };
 			if (owner.gameObject.activeInHierarchy)
 			{
 				Advance(co);
@@ -195,33 +187,19 @@ namespace UnityEngine
 				if (co.owner == (object)owner && (name == null || co.name == name)) co.handle.done = true;
 		}
 
-		// Runs the coroutine until it yields something to wait for, or ends.
+		// Runs the coroutine to its next yield (the next frame, or WaitForSeconds), or its end.
 		static void Advance(CoroutineState co)
 		{
-			while (co.stack.Count > 0)
-			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e) { LogException(e); co.handle.done = true; return; }
-				if (co.handle.done) return;
-				if (!more) { co.stack.Pop(); continue; }
-				object y = top.Current;
-				co.yieldFrame = frame;
-				co.waiting = y;
-				if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
-				else if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-				return;
-			}
-			co.handle.done = true;
+			bool more;
+			try { more = co.routine.MoveNext(); }
+			catch (Exception e) { LogException(e); co.handle.done = true; return; }
+			if (co.handle.done) return;
+			if (!more) { co.handle.done = true; return; }
+			co.yieldFrame = frame;
+			co.resumeAt = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : float.MinValue;
 		}
 
-		static bool Ready(CoroutineState co)
-		{
-			if (co.waiting is Coroutine other) return other.done;
-			if (co.waiting is WaitForSeconds) return Time.time >= co.resumeAt && frame > co.yieldFrame;
-			return frame > co.yieldFrame;
-		}
+		static bool Ready(CoroutineState co) { return frame > co.yieldFrame && Time.time >= co.resumeAt; }
 
 		static void RunCoroutines()
 		{
@@ -252,7 +230,6 @@ namespace UnityEngine
 			Triggers();
 			ForEachBehaviour("Update");
 			RunCoroutines();
-			ForEachBehaviour("LateUpdate");
 			EndOfFrame();
 		}
 
@@ -332,18 +309,12 @@ namespace UnityEngine
 
 		// ---- destroy, load ----
 
-		internal static void ScheduleDestroy(Object obj, float delay)
-		{
-			destroyQueue.Add(new KeyValuePair<float, Object>(delay <= 0f ? float.MinValue : Time.time + delay, obj));
-		}
+		internal static void ScheduleDestroy(Object obj) { destroyQueue.Add(obj); }
 
 		static void EndOfFrame()
 		{
-			foreach (var entry in destroyQueue.Where(e => e.Key <= Time.time).ToList())
-			{
-				destroyQueue.Remove(entry);
-				DestroyNow(entry.Value);
-			}
+			foreach (Object obj in destroyQueue) DestroyNow(obj);
+			destroyQueue.Clear();
 			if (loadRequested)
 			{
 				loadRequested = false;
@@ -435,7 +406,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
+					if (f.IsInitOnly) continue;
 					if (!engineType && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
 					if (t == typeof(MonoBehaviour) || t == typeof(Behaviour)) continue;
 					object value = f.GetValue(from);

@@ -35,11 +35,9 @@ namespace UnityEngine
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (IsNull(obj)) return;
-			Engine.ScheduleDestroy(obj, t);
+			if (!IsNull(obj)) Engine.ScheduleDestroy(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)

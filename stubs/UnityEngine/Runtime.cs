@@ -60,41 +60,35 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		/// <summary>The file the prefs are kept in; null keeps them in memory only.</summary>
-		public static string path;
+		static string path;
 		static Dictionary<string, string> values;
 
-		static Dictionary<string, string> Values
+		/// <summary>Reads the prefs from the file, if it exists; every change is written back to it.</summary>
+		public static void Open(string file)
 		{
-			get
+			path = file;
+			values = new Dictionary<string, string>();
+			if (!File.Exists(path)) return;
+			foreach (string line in File.ReadAllLines(path))
 			{
-				if (values != null) return values;
-				values = new Dictionary<string, string>();
-				if (path != null && File.Exists(path))
-					foreach (string line in File.ReadAllLines(path))
-					{
-						int eq = line.IndexOf('=');
-						if (eq > 0) values[line.Substring(0, eq)] = line.Substring(eq + 1);
-					}
-				return values;
+				int eq = line.IndexOf('=');
+				if (eq > 0) values[line.Substring(0, eq)] = line.Substring(eq + 1);
 			}
 		}
 
-		public static void Open(string file) { path = file; values = null; }
-
 		static void Set(string key, string value)
 		{
-			Values[key] = value;
-			if (path != null) File.WriteAllLines(path, Values.Select(p => p.Key + "=" + p.Value));
+			values[key] = value;
+			File.WriteAllLines(path, values.Select(p => p.Key + "=" + p.Value));
 		}
 
 		public static int GetInt(string key)
 		{
-			return Values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : 0;
+			return values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : 0;
 		}
 		public static float GetFloat(string key)
 		{
-			return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f;
+			return values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f;
 		}
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
