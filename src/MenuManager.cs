@@ -1860,7 +1860,7 @@ public class MenuManager : Menu {
 	/// </summary>
 	void chooseKey (int row, Controller ctrl) {
 		string[] rows = { "Attack", "Charge", "Ability", "Zoom", "Shake", "Cancel" };
-		if (row < 1 || row > rows.Length)
+		if (row < 1)
 			return;
 		foreach (KeyCode key in System.Enum.GetValues (typeof(KeyCode))) {
 			if (key != KeyCode.None && Input.GetKeyDown (key)) {
