@@ -42,7 +42,7 @@ public class CanvasScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The banner sprite is picked from circumstances by index, so the array needs at least
-		// three entries in NoSpecial, Overtime, SuddenDeath order.
+		// three entries in Fine, Overtime, SuddenDeath order.
 		if (GM.circ == GameManager.Circumstance.Fine) {
 			readyText.sprite = circumstances [0];
 		} else if (GM.circ == GameManager.Circumstance.Overtime) {

@@ -1034,7 +1034,7 @@ public class mySprite : MonoBehaviour {
 			
 		} else if (GameManager.ins.state == GameManager.GameState.Game) {
 
-			// Tinting is only changed while the passive state is Normal. Other states keep
+			// Tinting is only changed while the passive state is Fine. Other states keep
 			// whatever color they last had. Alpha is copied from the current color, so fades still
 			// work.
 			if (player.visibility == 0 && player.pstate == PlayerScript.PassiveStatus.Fine) {

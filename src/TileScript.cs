@@ -165,7 +165,7 @@ public class TileScript : MonoBehaviour {
 		else if(tileType == TType.Block){
 			brushFront.sortingOrder = (level*10)+10;
 			brushFront2.sortingOrder = (level2*10)+10;
-			// Decorated blocks show in hide-and-seek mode or on the Spring map; in normal mode
+			// Decorated blocks show in hide-and-seek mode or on the Procedural map; in normal mode
 			// every sprite renderer in the block is hidden.
 			if(GM.mode == GameManager.GameMode.HideSeek || GM.map == GameManager.Map.Procedural){
 				if(!special){

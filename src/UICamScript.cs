@@ -21,7 +21,7 @@ public class UICamScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-		// Title and Setup4 snap the panels to their closed positions, so a later Prepare always
+		// Splash and Setup4 snap the panels to their closed positions, so a later Prepare always
 		// slides them out from the same place.
 		if(GameManager.ins.state == GameManager.GameState.Splash)
         {
