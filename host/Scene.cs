@@ -250,7 +250,7 @@ public static class Scene
 		Fill(ts, "renderers=" + pieces, "renderers2=" + pieces, "GrassStates1=4", "GrassStates2=4", "Grass1", "Grass2",
 			"Brambles=2", "blades1", "blades2", "asource", "aclip", "bushes=28", "brushFront", "brushFront2", "tell", "tell2",
 			"tells=38", "specialSprites=6", "shadowRenderer1", "shadowRenderer2",
-			"shadowSprites=3", "GrassStates1=4", "GrassStates2=4", "Brambles=2");
+			"shadowSprites=3");
 		// A trap tile's brambles, one for each player's view, shown when the tile is tagged TrapTile.
 		for (int id = 1; id <= 2; id++)
 		{
