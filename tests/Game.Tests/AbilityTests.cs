@@ -20,11 +20,6 @@ public class AbilityTests
 
 	static int Frame(string line) { return int.Parse(line.Split(' ')[0]); }
 
-	static string[] From(GameRun run, int frame, params string[] parts)
-	{
-		return run.Lines.Where(l => Frame(l) >= frame && parts.All(l.Contains)).ToArray();
-	}
-
 	[Fact]
 	public void MechanicsFlashbangBlindsTheOpponentWhoComesNearThenGoes()
 	{
@@ -32,15 +27,15 @@ public class AbilityTests
 		// A one-second hold fills the icon halfway and, released, empties it without firing.
 		int half = run.FrameOf("abilities P1 icon shown 50%");
 		int spawned = run.FrameOf("Flashbang(Clone) (6,7)");
-		Assert.Contains(From(run, half, "abilities P1 icon shown 0%"), l => Frame(l) < spawned);
+		Assert.Contains(run.From(half, "abilities P1 icon shown 0%"), l => Frame(l) < spawned);
 		Assert.Contains("P1 icon hidden", run.Find("Flashbang(Clone)"));
 		// P2 steps to (5,6), within two units: blinded, it cannot step on.
 		int blind = run.FrameOf("P2 (5,6) Ready Blinded");
-		Assert.All(From(run, blind, "Game menu", "Blinded"), l => Assert.Contains("P2 (5,6)", l));
+		Assert.All(run.From(blind, "Game menu", "Blinded"), l => Assert.Contains("P2 (5,6)", l));
 		// The flashbang goes three seconds later; the blindness wears off.
-		string gone = From(run, blind, "abilities").First(l => !l.Contains("Flashbang"));
+		string gone = run.From(blind, "abilities").First(l => !l.Contains("Flashbang"));
 		Assert.InRange(Frame(gone) - blind, 170, 190);
-		Assert.NotEmpty(From(run, blind, "P2 (5,6) Ready Fine"));
+		Assert.NotEmpty(run.From(blind, "P2 (5,6) Ready Fine"));
 	}
 
 	[Fact]
@@ -54,12 +49,12 @@ public class AbilityTests
 		// It walks tile by tile to P1, who went to (11,6), and barks there.
 		int bark = run.FrameOf("sound dog(Clone) one-shot barkSound");
 		Assert.Contains("dog(Clone) (11,6) barks", run.Lines.First(l => Frame(l) == bark && l.Contains("abilities")));
-		Assert.True(From(run, spawned, "dog(Clone)").Where(l => Frame(l) < bark).Select(l => l.Split("dog(Clone) ")[1]).Distinct().Count() > 10);
+		Assert.True(run.From(spawned, "dog(Clone)").Where(l => Frame(l) < bark).Select(l => l.Split("dog(Clone) ")[1]).Distinct().Count() > 10);
 		// P1 steps away: the dog marks them; ten seconds after finding them it stops, 2.5 s later it is gone.
-		Assert.NotEmpty(From(run, bark, "dog(Clone) (11,6) barks marks P1"));
-		int quiet = Frame(From(run, bark, "abilities").First(l => !l.Contains("barks")));
+		Assert.NotEmpty(run.From(bark, "dog(Clone) (11,6) barks marks P1"));
+		int quiet = Frame(run.From(bark, "abilities").First(l => !l.Contains("barks")));
 		Assert.InRange(quiet - bark, 595, 605);
-		Assert.InRange(Frame(From(run, quiet, "abilities").First(l => !l.Contains("dog"))) - quiet, 145, 155);
+		Assert.InRange(Frame(run.From(quiet, "abilities").First(l => !l.Contains("dog"))) - quiet, 145, 155);
 	}
 
 	[Fact]
@@ -98,7 +93,7 @@ public class AbilityTests
 	{
 		GameRun run = Match("UpArrow UpArrow UpArrow", "150 Period\n60\n5 Period\n60\n5 Period\n60\n5 Period\n100\n");
 		int bull = run.FrameOf("Bull(Clone) (11,12) on Tile");
-		string[] shakes = From(run, bull, " grass ");
+		string[] shakes = run.From(bull, " grass ").ToArray();
 		// The holding press and three later presses: one tile each, within a step of (11,12).
 		Assert.Equal(4, shakes.Length);
 		Assert.All(shakes, l => Assert.Matches(@"grass \((10|11),(11|12)\) (021|122|223)$", l));
@@ -111,8 +106,8 @@ public class AbilityTests
 		GameRun run = Match("UpArrow UpArrow", Approach + "150 Period\n30\n8 UpArrow\n40\n8 DownArrow\n40\n8 UpArrow\n40\n" +
 			"8 D\n40\n8 D\n40\n8 W\n40\n8 W\n100\n");
 		int fern = run.FrameOf("Fern(Clone) (6,7) on Poison");
-		Assert.NotEmpty(From(run, fern, "P1 (6,7) Ready Fine"));
+		Assert.NotEmpty(run.From(fern, "P1 (6,7) Ready Fine"));
 		Assert.DoesNotContain(run.Lines, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"P1 \(\d+,\d+\) \w+ Poisoned"));
-		Assert.NotEmpty(From(run, fern, "P2 (6,7) Ready Poisoned"));
+		Assert.NotEmpty(run.From(fern, "P2 (6,7) Ready Poisoned"));
 	}
 }

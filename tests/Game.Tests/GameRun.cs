@@ -30,15 +30,24 @@ public sealed class GameRun
 		return new GameRun(output.Split('\n', StringSplitOptions.RemoveEmptyEntries), prefs);
 	}
 
-	/// <summary>The first line at or after frame `from` that contains every part, or null.</summary>
+	/// <summary>The lines from frame `frame` on that contain every part.</summary>
+	public IEnumerable<string> From(int frame, params string[] parts)
+	{
+		return Lines.Where(l => int.Parse(l.Split(' ')[0]) >= frame && parts.All(l.Contains));
+	}
+
+	/// <summary>The first line that contains every part, or null.</summary>
 	public string Find(params string[] parts) { return Lines.FirstOrDefault(l => parts.All(l.Contains)); }
 
-	public int FrameOf(params string[] parts)
+	/// <summary>The frame of the first line from frame `frame` on that contains every part.</summary>
+	public int FrameOf(int frame, params string[] parts)
 	{
-		string line = Find(parts);
-		Assert.True(line != null, "no line with: " + string.Join(" & ", parts));
+		string line = From(frame, parts).FirstOrDefault();
+		Assert.True(line != null, "no line from frame " + frame + " with: " + string.Join(" & ", parts));
 		return int.Parse(line.Split(' ')[0]);
 	}
+
+	public int FrameOf(params string[] parts) { return FrameOf(0, parts); }
 
 	public void NoExceptions()
 	{

@@ -12,11 +12,6 @@ public class PauseTests
 
 	const string PausedLook = "| time 0.01 shown Bush,BackToMenu,Ctrl paused 2";
 
-	static string StateAt(GameRun run, int frame)
-	{
-		return run.Lines.Last(l => int.Parse(l.Split(' ')[0]) <= frame && l.Contains(" menu ") && l.Contains(" score "));
-	}
-
 	[Fact]
 	public void StartOrEscapePausesAndCancelOrAReleaseAfterTheWaitResumes()
 	{
@@ -25,14 +20,16 @@ public class PauseTests
 		// Q and Z do the same for P2.
 		GameRun run = GameRun.Start(ToGame(5) + "30 Escape\n60\n2 P\n60\n2 Backspace\n60\n2 Q\n60\n2 Z\n60\n", 1);
 		run.NoExceptions();
-		Assert.EndsWith(PausedLook, StateAt(run, 1050));
-		Assert.StartsWith("1050 Paused ", StateAt(run, 1050));
-		Assert.StartsWith("1080 Game ", StateAt(run, 1080));
-		Assert.DoesNotContain("| time", StateAt(run, 1080));
-		Assert.StartsWith("1140 Paused ", StateAt(run, 1200));
-		Assert.StartsWith("1202 Game ", StateAt(run, 1202));
-		Assert.StartsWith("1264 Paused ", StateAt(run, 1325));
-		Assert.StartsWith("1326 Game ", StateAt(run, 1326));
+		// The state lines from frame 1050 on.
+		string[] states = run.From(1050, " menu ", " score ").ToArray();
+		Assert.EndsWith(PausedLook, states[0]);
+		Assert.StartsWith("1050 Paused ", states[0]);
+		Assert.StartsWith("1080 Game ", states[1]);
+		Assert.DoesNotContain("| time", states[1]);
+		Assert.StartsWith("1140 Paused ", states[2]);
+		Assert.StartsWith("1202 Game ", states[3]);
+		Assert.StartsWith("1264 Paused ", states[4]);
+		Assert.StartsWith("1326 Game ", states[5]);
 		Assert.DoesNotContain("| time", run.Lines.Last());
 	}
 
@@ -40,16 +37,17 @@ public class PauseTests
 	public void AttackWhilePausedQuitsToTheTitleAndANewMatchStarts()
 	{
 		GameRun run = GameRun.Start(ToGame(100) + "20 Escape\n60\n1 Slash\n120\n" + ToGame(0).Replace("700\n", "400\n"), 1);
-		Assert.StartsWith("1145 Paused ", StateAt(run, 1145));
+		Assert.StartsWith("1145 Paused ", run.From(1145, " menu ", " score ").First());
 		// The old scene's last look: the cameras gone, Dark shown; time is back to 1.
 		Assert.Equal("1225 scene reloads | player cameras 0 | shown Dark", run.Find("scene reloads"));
-		Assert.StartsWith("1226 Splash menu 1 cam (0,0)", StateAt(run, 1226));
-		Assert.DoesNotContain("| time", StateAt(run, 1226));
+		string title = run.From(1226, " menu ", " score ").First();
+		Assert.StartsWith("1226 Splash menu 1 cam (0,0)", title);
+		Assert.DoesNotContain("| time", title);
 		// The kept AudioManager goes back to the menu song; the reloaded copy removed itself.
 		Assert.Equal("1226 sound AudioManager plays Songs0", run.Find("1226 sound"));
 		Assert.DoesNotContain(run.Lines, l => l.Contains("_AudioManager"));
-		Assert.Contains(run.Lines, l => l.Contains(" Setup0 menu 1 ") && int.Parse(l.Split(' ')[0]) > 1226);
-		Assert.Contains(" Prepare menu 1 ", StateAt(run, int.MaxValue));
+		Assert.NotEmpty(run.From(1227, " Setup0 menu 1 "));
+		Assert.Contains(" Prepare menu 1 ", run.From(0, " menu ", " score ").Last());
 	}
 
 	[Fact]
@@ -58,8 +56,8 @@ public class PauseTests
 		GameRun run = GameRun.Start(ToGame(100) + "1 F12\n60\n1 F12\n60\n", 1);
 		run.NoExceptions();
 		Assert.Equal("1145 log Steam Overlay has been activated", run.Find("activated"));
-		Assert.EndsWith(PausedLook, StateAt(run, 1145));
+		Assert.EndsWith(PausedLook, run.From(1145, " menu ", " score ").First());
 		Assert.Equal("1206 log Steam Overlay has been closed", run.Find("closed"));
-		Assert.EndsWith(" Hunter", StateAt(run, 1206));
+		Assert.EndsWith(" Hunter", run.From(1206, " menu ", " score ").First());
 	}
 }

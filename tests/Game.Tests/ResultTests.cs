@@ -19,13 +19,6 @@ public class ResultTests
 	// Both finish on the results, then open PLAY and Normal: the style screen shows the settings.
 	const string BackToTitle = "22 Backspace Z\n100\n2 Return\n60\n2 Return\n60\n";
 
-	static int FrameFrom(GameRun run, int from, params string[] parts)
-	{
-		string line = run.Lines.FirstOrDefault(l => int.Parse(l.Split(' ')[0]) >= from && parts.All(l.Contains));
-		Assert.True(line != null, "no line from frame " + from + " with: " + string.Join(" & ", parts));
-		return int.Parse(line.Split(' ')[0]);
-	}
-
 	[Fact]
 	public void BestOfThreeGoesAgainWithTheScoresKeptThenShowsTheResultsAndReturnsToTheTitle()
 	{
@@ -33,17 +26,17 @@ public class ResultTests
 		run.NoExceptions();
 		int end = run.FrameOf(" End menu 1 score 0-1 ");
 		// Both pressing Attack reloads the scene; the kept GameManager starts the next round at 0-1.
-		int next = FrameFrom(run, end, " Setup0 menu 1 score 0-1 ");
-		FrameFrom(run, next, " Game menu 1 score 0-1 ");
-		end = FrameFrom(run, next, " End menu 1 score 1-1 ");
+		int next = run.FrameOf(end, " Setup0 menu 1 score 0-1 ");
+		run.FrameOf(next, " Game menu 1 score 0-1 ");
+		end = run.FrameOf(next, " End menu 1 score 1-1 ");
 		// 2 of 3 is past half: the results show P1's score, best round time, streak and arm.
-		int epilogue = FrameFrom(run, end, " Epilogue menu 1 score 2-1 ");
-		FrameFrom(run, epilogue, "results on arm arms2");
-		FrameFrom(run, epilogue, "text numbers0: 2");
-		FrameFrom(run, epilogue, "text numbers1: 00 : 06");
-		FrameFrom(run, epilogue, "text numbers2: 2");
-		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
-		FrameFrom(run, title, "text styleText0: 3");
+		int epilogue = run.FrameOf(end, " Epilogue menu 1 score 2-1 ");
+		run.FrameOf(epilogue, "results on arm arms2");
+		run.FrameOf(epilogue, "text numbers0: 2");
+		run.FrameOf(epilogue, "text numbers1: 00 : 06");
+		run.FrameOf(epilogue, "text numbers2: 2");
+		int title = run.FrameOf(epilogue, " Splash menu 1 ", " score 0-0 ");
+		run.FrameOf(title, "text styleText0: 3");
 		// The kept AudioManager's song goes on through the reloads: the menu song, the match song, the menu song again.
 		Assert.Equal(new[] { "Songs0", "Songs1", "Songs0" }, run.Lines.Where(l => l.Contains("sound AudioManager plays")).Select(l => l.Split(' ').Last()));
 	}
@@ -61,13 +54,13 @@ public class ResultTests
 		Assert.Equal(end + 1, run.FrameOf("text timer: 00 : 07"));
 		Assert.Equal(end + 1, run.FrameOf("hud banner off clock white ticks 0-1 panel on record"));
 		// The next round's countdown banner, then the clock goes on from where it stopped.
-		int banner = FrameFrom(run, end, "hud banner circumstances0 clock white ticks 0-1");
-		int red = FrameFrom(run, banner, "hud banner off clock red ticks 0-1 panel off");
+		int banner = run.FrameOf(end, "hud banner circumstances0 clock white ticks 0-1");
+		int red = run.FrameOf(banner, "hud banner off clock red ticks 0-1 panel off");
 		Assert.Equal(red, run.FrameOf("text gameTimerText: 00:09"));
-		int epilogue = FrameFrom(run, red, " Epilogue menu 1 score 0-1 ");
-		Assert.Equal(epilogue + 1, FrameFrom(run, epilogue, "results on arm arms0"));
-		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
-		FrameFrom(run, title, "text styleText2: 01");
+		int epilogue = run.FrameOf(red, " Epilogue menu 1 score 0-1 ");
+		Assert.Equal(epilogue + 1, run.FrameOf(epilogue, "results on arm arms0"));
+		int title = run.FrameOf(epilogue, " Splash menu 1 ", " score 0-0 ");
+		run.FrameOf(title, "text styleText2: 01");
 	}
 
 	[Fact]
@@ -76,14 +69,14 @@ public class ResultTests
 		GameRun run = GameRun.Start(Start("2 DownArrow\n") + P2WinsRound1 + Again + P1WinsRound2 + P1WinsRound3 + BackToTitle, seed: 2);
 		run.NoExceptions();
 		int end = run.FrameOf(" End menu 1 score 1-1 ");
-		Assert.Equal(end + 1, FrameFrom(run, end, "hud banner circumstances2"));
+		Assert.Equal(end + 1, run.FrameOf(end, "hud banner circumstances2"));
 		// With no one pressing, the next round starts a second later under the sudden-death banner.
-		int next = FrameFrom(run, end, " Setup0 menu 1 score 1-1 ");
+		int next = run.FrameOf(end, " Setup0 menu 1 score 1-1 ");
 		Assert.InRange(next - end, 55, 65);
-		FrameFrom(run, next, "hud banner circumstances2 clock off ticks 1-1");
-		int epilogue = FrameFrom(run, next, " Epilogue menu 1 score 2-1 ");
-		int title = FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
-		FrameFrom(run, title, "text styleText0: 2");
+		run.FrameOf(next, "hud banner circumstances2 clock off ticks 1-1");
+		int epilogue = run.FrameOf(next, " Epilogue menu 1 score 2-1 ");
+		int title = run.FrameOf(epilogue, " Splash menu 1 ", " score 0-0 ");
+		run.FrameOf(title, "text styleText0: 2");
 	}
 
 	[Fact]
@@ -95,11 +88,11 @@ public class ResultTests
 		int end = run.FrameOf(" End menu 1 score 0-0 ");
 		Assert.Equal(end, run.FrameOf("text timer: 01 : 00"));
 		Assert.Equal(end, run.FrameOf("hud banner circumstances2 clock red"));
-		int next = FrameFrom(run, end, " Setup0 menu 1 score 0-0 ");
+		int next = run.FrameOf(end, " Setup0 menu 1 score 0-0 ");
 		// The sudden-death round is a round match now: no clock; its win ends the match.
-		FrameFrom(run, next, "hud banner circumstances2 clock off ticks 0-0");
-		int epilogue = FrameFrom(run, next, " Epilogue menu 1 score 1-0 ");
-		FrameFrom(run, epilogue, "results on arm arms2");
-		FrameFrom(run, epilogue, " Splash menu 1 ", " score 0-0 ");
+		run.FrameOf(next, "hud banner circumstances2 clock off ticks 0-0");
+		int epilogue = run.FrameOf(next, " Epilogue menu 1 score 1-0 ");
+		run.FrameOf(epilogue, "results on arm arms2");
+		run.FrameOf(epilogue, " Splash menu 1 ", " score 0-0 ");
 	}
 }

@@ -23,14 +23,11 @@ public class RoundTests
 
 	static int Frame(string line) => int.Parse(line.Split(' ')[0]);
 
-	static string[] After(GameRun run, int frame, string part) =>
-		run.Lines.Where(l => Frame(l) >= frame && l.Contains(part)).ToArray();
-
 	// P2's part of the state lines in Game from `frame` on, matched by `pattern`, repeats dropped.
 	static string[] P2(GameRun run, int frame, string pattern)
 	{
 		var seen = new List<string>();
-		foreach (string l in After(run, frame, " Game menu"))
+		foreach (string l in run.From(frame, " Game menu"))
 		{
 			string v = Regex.Match(l, "P2 " + pattern).Groups[1].Value;
 			if (seen.Count == 0 || seen[^1] != v) seen.Add(v);
@@ -84,9 +81,9 @@ public class RoundTests
 		Assert.InRange(intro - prepare, 475, 485);
 		int go2 = run.FrameOf("round 0 go 2 inst 14 tutorial 1");
 		Assert.Equal(go2 + 61, run.FrameOf("round 0 go 1 inst 14"));
-		Assert.Equal(go2 + 122, After(run, go2, "go 0 inst 14").Select(Frame).First());
+		Assert.Equal(go2 + 122, run.FrameOf(go2, "go 0 inst 14"));
 		Assert.Equal(go2 + 123, run.FrameOf(" Game menu 1 score 0-0 | P1 (11,12) Ready Fine vis 0 Mechanic | P2 (0,0) Ready Fine vis 0 Hunter"));
-		Assert.Equal(new[] { "1", "2", "3", "4", "5" }, After(run, go2, " inst ").Select(l => Regex.Match(l, @"inst (\d+)").Groups[1].Value).Where(i => i != "14"));
+		Assert.Equal(new[] { "1", "2", "3", "4", "5" }, run.From(go2, " inst ").Select(l => Regex.Match(l, @"inst (\d+)").Groups[1].Value).Where(i => i != "14"));
 	}
 
 	// P1 walks up to (7,12), P2 right and up to (7,10) and hides; P1 charges 0.7 s (range 2) and
@@ -99,13 +96,13 @@ public class RoundTests
 		GameRun run = GameRun.Start(Fight + "230\n30 Slash C\n130\n", seed: 1);
 		run.NoExceptions();
 		int again = run.Lines.Where(l => l.Contains(" Setup0 menu 1 score 1-0")).Select(Frame).Single();
-		Assert.Equal(again + 1, After(run, again, "states Setup0>Setup1>Setup2>Setup3").Select(Frame).First());
-		Match m = Regex.Match(After(run, again, " map ").Single(), @"start P1 \((\d+),(\d+)\) facing \d P2 \((\d+),(\d+)\)");
+		Assert.Equal(again + 1, run.FrameOf(again, "states Setup0>Setup1>Setup2>Setup3"));
+		Match m = Regex.Match(run.From(again, " map ").Single(), @"start P1 \((\d+),(\d+)\) facing \d P2 \((\d+),(\d+)\)");
 		// No intro: go 2 from the first Prepare frame, go 0 a second later, Game with both Ready.
-		int go2 = After(run, again, "round 1 go 2 ").Select(Frame).First();
-		Assert.Equal(go2 + 61, After(run, go2, "round 1 go 0").Select(Frame).First());
+		int go2 = run.FrameOf(again, "round 1 go 2 ");
+		Assert.Equal(go2 + 61, run.FrameOf(go2, "round 1 go 0"));
 		Assert.Contains(string.Format("| P1 ({0},{1}) Ready Fine vis 0 Mechanic | P2 ({2},{3}) Ready Fine vis 0 Hunter", m.Groups.Values.Skip(1).Select(g => g.Value).ToArray()),
-			After(run, go2, " Game menu 1 score 1-0").First());
+			run.From(go2, " Game menu 1 score 1-0").First());
 	}
 
 	[Fact]
@@ -197,7 +194,7 @@ public class RoundTests
 		GameRun run = GameRun.Start(InGame(Steps("UpArrow", 2) + Steps("LeftArrow", 5) + "2 LeftArrow\n200\n"), seed: 1);
 		run.NoExceptions();
 		int birds = run.FrameOf("| P1 (9,10) Ready");
-		Assert.Equal(2, After(run, birds, " birds at (9,10)").Count(l => Frame(l) == birds));
+		Assert.Equal(2, run.From(birds, " birds at (9,10)").Count(l => Frame(l) == birds));
 		Assert.NotNull(run.Find(birds + " sound asource one-shot aclip"));
 		// Caught: Bleeding and Stuck, a press does nothing, free after 1 + 1.8 s (the Mechanic's recovery).
 		int caught = run.FrameOf("| P1 (9,7) Stuck Bleeding");
