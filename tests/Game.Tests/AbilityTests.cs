@@ -46,6 +46,8 @@ public class AbilityTests
 		run.NoExceptions();
 		int spawned = run.FrameOf("dog(Clone) (0,0)");
 		Assert.Contains("P2 icon hidden", run.Find("dog(Clone) (0,0)"));
+		// The Hunter whistles as it presses Ability.
+		Assert.Equal("1065 sound ActionSource one-shot whistle of Sound2", run.Find("whistle"));
 		// It walks tile by tile to P1, who went to (11,6), and barks there.
 		int bark = run.FrameOf("sound dog(Clone) one-shot barkSound");
 		Assert.Contains("dog(Clone) (11,6) barks", run.Lines.First(l => Frame(l) == bark && l.Contains("abilities")));
@@ -77,10 +79,14 @@ public class AbilityTests
 	{
 		// Held a second (the icon fills twice as fast), aimed Up (toward x-), released.
 		GameRun miss = Match("UpArrow", "80 Period\n10 Period UpArrow\n200\n");
+		Assert.Contains(" Hitwoman ", miss.Find(" Game "));
 		Assert.NotNull(miss.Find("abilities P1 icon shown 100%"));
 		int nope = miss.FrameOf("log nope");
 		Assert.Contains("P1 icon hidden", miss.Lines.First(l => Frame(l) == nope && l.Contains("abilities")));
 		Assert.Contains("P1 (11,12) Ready", miss.Lines.Last(l => l.Contains("Game menu")));
+		// The aim's sound as Ability is pressed; the shot's, at a random pitch, after the release.
+		Assert.Equal("1087 sound ActionSource one-shot prepareFX3 of Sound1", miss.Find("prepareFX3"));
+		Assert.Matches(@"^1183 sound ActionSource one-shot attackFX3 pitch (0\.9[5-9]|1\.[0-4]\d) of Sound1$", miss.Find("attackFX3"));
 
 		// P1 walks down to (11,0), P2's row.
 		GameRun hit = Match("UpArrow", string.Concat(Enumerable.Repeat("8 LeftArrow\n40\n", 12)) + "80 Period\n10 Period UpArrow\n200\n");

@@ -38,8 +38,11 @@ public class MenuTests
 			Press("Slash") + Press("C") + Press("S") + "2 Return\n60\n1 Backspace\n60\n1 Z\n60\n";
 		GameRun run = GameRun.Start(script);
 		run.NoExceptions();
-		// Six music steps, clamped at 0; both players drive them.
+		// Six music steps, clamped at 0; both players drive them. The menu song plays from frame 2,
+		// its source's volume following the steps.
 		Assert.Equal(new[] { "1.0", "0.8", "0.6", "0.4", "0.2", "0.0", "0.2", "0.4" }, Column(run, "menu", "music"));
+		Assert.Equal("2 sound AudioManager plays Songs0", run.Find(" sound AudioManager "));
+		Assert.Equal("236 volume AudioManager: 0.4", run.Lines.Last(l => l.Contains("volume AudioManager")));
 		Assert.Equal(new[] { "1.000", "0.170", "0.136", "0.102" }, Column(run, "menu", "fx"));
 		Assert.Equal(new[] { "-", "instPile5", "instPile6", "instPile5" }, Column(run, "menu", "tutOpt"));
 		Assert.Equal(new[] { "False", "True", "False", "True" }, Column(run, "match", "tutOn"));

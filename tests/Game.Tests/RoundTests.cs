@@ -143,6 +143,13 @@ public class RoundTests
 		Assert.Equal(strike + 1, run.FrameOf("win P1 anim MLWin timescale 0.04"));
 		int normal = run.FrameOf("win P1 anim MLWin timescale 1");
 		Assert.InRange(run.FrameOf(" End menu 1 score 1-0 | P1 (7,10) Won"), normal + 55, normal + 65);
+		// The sounds: the match song from Prepare on, each step (at a random pitch), the Mechanic's
+		// charge as it starts and its win sound after the hit; the Hunter never charges.
+		Assert.Equal(run.FrameOf(" Prepare menu") + 1, run.FrameOf("sound AudioManager plays Songs1"));
+		Assert.Matches(@"^1066 sound GrassSource one-shot grass_walk pitch (0\.9[5-9]|1\.[0-4]\d) of Sound2$", run.Find("grass_walk", "Sound2"));
+		Assert.Equal(run.FrameOf("P1 (7,12) Prepare Fine"), run.FrameOf("one-shot prepareFX2 of Sound1"));
+		Assert.True(run.FrameOf("one-shot attackFX2 of Sound1") > run.FrameOf(" Won Fine vis 1 Mechanic"));
+		Assert.Null(run.Find("prepareFX0"));
 	}
 
 	[Fact]
