@@ -18,8 +18,6 @@ public class AbilityTests
 		return run;
 	}
 
-	static int Frame(string line) { return int.Parse(line.Split(' ')[0]); }
-
 	[Fact]
 	public void MechanicsFlashbangBlindsTheOpponentWhoComesNearThenGoes()
 	{
@@ -27,14 +25,14 @@ public class AbilityTests
 		// A one-second hold fills the icon halfway and, released, empties it without firing.
 		int half = run.FrameOf("abilities P1 icon shown 50%");
 		int spawned = run.FrameOf("Flashbang(Clone) (6,7)");
-		Assert.Contains(run.From(half, "abilities P1 icon shown 0%"), l => Frame(l) < spawned);
+		Assert.Contains(run.From(half, "abilities P1 icon shown 0%"), l => GameRun.Frame(l) < spawned);
 		Assert.Contains("P1 icon hidden", run.Find("Flashbang(Clone)"));
 		// P2 steps to (5,6), within two units: blinded, it cannot step on.
 		int blind = run.FrameOf("P2 (5,6) Ready Blinded");
 		Assert.All(run.From(blind, "Game menu", "Blinded"), l => Assert.Contains("P2 (5,6)", l));
 		// The flashbang goes three seconds later; the blindness wears off.
 		string gone = run.From(blind, "abilities").First(l => !l.Contains("Flashbang"));
-		Assert.InRange(Frame(gone) - blind, 170, 190);
+		Assert.InRange(GameRun.Frame(gone) - blind, 170, 190);
 		Assert.NotEmpty(run.From(blind, "P2 (5,6) Ready Fine"));
 	}
 
@@ -50,13 +48,13 @@ public class AbilityTests
 		Assert.Equal("1065 sound ActionSource one-shot whistle of Sound2", run.Find("whistle"));
 		// It walks tile by tile to P1, who went to (11,6), and barks there.
 		int bark = run.FrameOf("sound dog(Clone) one-shot barkSound");
-		Assert.Contains("dog(Clone) (11,6) barks", run.Lines.First(l => Frame(l) == bark && l.Contains("abilities")));
-		Assert.True(run.From(spawned, "dog(Clone)").Where(l => Frame(l) < bark).Select(l => l.Split("dog(Clone) ")[1]).Distinct().Count() > 10);
+		Assert.Contains("dog(Clone) (11,6) barks", run.Lines.First(l => GameRun.Frame(l) == bark && l.Contains("abilities")));
+		Assert.True(run.From(spawned, "dog(Clone)").Where(l => GameRun.Frame(l) < bark).Select(l => l.Split("dog(Clone) ")[1]).Distinct().Count() > 10);
 		// P1 steps away: the dog marks them; ten seconds after finding them it stops, 2.5 s later it is gone.
 		Assert.NotEmpty(run.From(bark, "dog(Clone) (11,6) barks marks P1"));
-		int quiet = Frame(run.From(bark, "abilities").First(l => !l.Contains("barks")));
+		int quiet = GameRun.Frame(run.From(bark, "abilities").First(l => !l.Contains("barks")));
 		Assert.InRange(quiet - bark, 595, 605);
-		Assert.InRange(Frame(run.From(quiet, "abilities").First(l => !l.Contains("dog"))) - quiet, 145, 155);
+		Assert.InRange(GameRun.Frame(run.From(quiet, "abilities").First(l => !l.Contains("dog"))) - quiet, 145, 155);
 	}
 
 	[Fact]
@@ -70,7 +68,7 @@ public class AbilityTests
 		int three = run.FrameOf("view 1.4 rings 3");
 		Assert.True(zoom < two && two < three);
 		// P2 at (4,5), P1 at (6,7): within four units, all three rings.
-		Assert.Contains("P1 (6,7)", run.Lines.Last(l => Frame(l) <= three && l.Contains("Game menu")));
+		Assert.Contains("P1 (6,7)", run.Lines.Last(l => GameRun.Frame(l) <= three && l.Contains("Game menu")));
 		Assert.Equal(zoom + 300, run.FrameOf("abilities P1 icon hidden 75% view 2.3 rings 0"));
 	}
 
@@ -82,7 +80,7 @@ public class AbilityTests
 		Assert.Contains(" Hitwoman ", miss.Find(" Game "));
 		Assert.NotNull(miss.Find("abilities P1 icon shown 100%"));
 		int nope = miss.FrameOf("log nope");
-		Assert.Contains("P1 icon hidden", miss.Lines.First(l => Frame(l) == nope && l.Contains("abilities")));
+		Assert.Contains("P1 icon hidden", miss.Lines.First(l => GameRun.Frame(l) == nope && l.Contains("abilities")));
 		Assert.Contains("P1 (11,12) Ready", miss.Lines.Last(l => l.Contains("Game menu")));
 		// The aim's sound as Ability is pressed; the shot's, at a random pitch, after the release.
 		Assert.Equal("1087 sound ActionSource one-shot prepareFX3 of Sound1", miss.Find("prepareFX3"));

@@ -30,10 +30,13 @@ public sealed class GameRun
 		return new GameRun(output.Split('\n', StringSplitOptions.RemoveEmptyEntries), prefs);
 	}
 
+	/// <summary>The frame number a printed line starts with.</summary>
+	public static int Frame(string line) { return int.Parse(line.Split(' ')[0]); }
+
 	/// <summary>The lines from frame `frame` on that contain every part.</summary>
 	public IEnumerable<string> From(int frame, params string[] parts)
 	{
-		return Lines.Where(l => int.Parse(l.Split(' ')[0]) >= frame && parts.All(l.Contains));
+		return Lines.Where(l => Frame(l) >= frame && parts.All(l.Contains));
 	}
 
 	/// <summary>The first line that contains every part, or null.</summary>
@@ -44,7 +47,7 @@ public sealed class GameRun
 	{
 		string line = From(frame, parts).FirstOrDefault();
 		Assert.True(line != null, "no line from frame " + frame + " with: " + string.Join(" & ", parts));
-		return int.Parse(line.Split(' ')[0]);
+		return Frame(line);
 	}
 
 	public int FrameOf(params string[] parts) { return FrameOf(0, parts); }

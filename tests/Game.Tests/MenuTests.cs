@@ -69,7 +69,7 @@ public class MenuTests
 		Assert.NotNull(run.Find("text Attack: K"));
 		// Slash no longer confirms on the tab row; K does.
 		int bound = run.FrameOf("text Attack: K");
-		Assert.Equal(Frames(toRow) + 1, run.Lines.Where(l => l.Contains("Splash menu 2 ")).Select(l => int.Parse(l.Split(' ')[0])).First(f => f > bound));
+		Assert.Equal(Frames(toRow) + 1, run.Lines.Where(l => l.Contains("Splash menu 2 ")).Select(GameRun.Frame).First(f => f > bound));
 		string[] prefs = File.ReadAllLines(run.Prefs);
 		Assert.Contains("Attack1=" + (int)'k', prefs);
 		Assert.Contains("Cancel1=8", prefs);

@@ -21,8 +21,6 @@ public class RoundTests
 	// n presses of the keys, one tile each, with time for the step between them.
 	static string Steps(string keys, int n) => string.Concat(Enumerable.Repeat("2 " + keys + "\n30\n", n));
 
-	static int Frame(string line) => int.Parse(line.Split(' ')[0]);
-
 	// P2's part of the state lines in Game from `frame` on, matched by `pattern`, repeats dropped.
 	static string[] P2(GameRun run, int frame, string pattern)
 	{
@@ -95,7 +93,7 @@ public class RoundTests
 	{
 		GameRun run = GameRun.Start(Fight + "230\n30 Slash C\n130\n", seed: 1);
 		run.NoExceptions();
-		int again = run.Lines.Where(l => l.Contains(" Setup0 menu 1 score 1-0")).Select(Frame).Single();
+		int again = run.Lines.Where(l => l.Contains(" Setup0 menu 1 score 1-0")).Select(GameRun.Frame).Single();
 		Assert.Equal(again + 1, run.FrameOf(again, "states Setup0>Setup1>Setup2>Setup3"));
 		Match m = Regex.Match(run.From(again, " map ").Single(), @"start P1 \((\d+),(\d+)\) facing \d P2 \((\d+),(\d+)\)");
 		// No intro: go 2 from the first Prepare frame, go 0 a second later, Game with both Ready.
@@ -201,7 +199,7 @@ public class RoundTests
 		GameRun run = GameRun.Start(InGame(Steps("UpArrow", 2) + Steps("LeftArrow", 5) + "2 LeftArrow\n200\n"), seed: 1);
 		run.NoExceptions();
 		int birds = run.FrameOf("| P1 (9,10) Ready");
-		Assert.Equal(2, run.From(birds, " birds at (9,10)").Count(l => Frame(l) == birds));
+		Assert.Equal(2, run.From(birds, " birds at (9,10)").Count(l => GameRun.Frame(l) == birds));
 		Assert.NotNull(run.Find(birds + " sound asource one-shot aclip"));
 		// Caught: Bleeding and Stuck, a press does nothing, free after 1 + 1.8 s (the Mechanic's recovery).
 		int caught = run.FrameOf("| P1 (9,7) Stuck Bleeding");
