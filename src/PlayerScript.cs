@@ -122,6 +122,7 @@ public class PlayerScript : InGameBehaviour
     float traceOff;
 
     public bool playedAnim;
+    bool blindTimed;
 
     string dirGoing;
     float movingTime, buttonHold, waitTimer;
@@ -257,7 +258,7 @@ public class PlayerScript : InGameBehaviour
            // begins preparing.
            if(this.astate == ActiveStatus.Prepare)
             {
-                StartCoroutine(attackTimer());
+                StartCoroutine("attackTimer");
                 this.astate = ActiveStatus.Attacking;
             }
            else if( astate == ActiveStatus.Ready)
@@ -390,8 +391,8 @@ public class PlayerScript : InGameBehaviour
                 if (astate != ActiveStatus.Won && astate != ActiveStatus.Striking && astate != ActiveStatus.Attacking)
                 {
                     this.knifeUp = 0;
-                    // StopCoroutine with a string does not stop coroutines that were started with
-                    // an IEnumerator, as attackTimer is elsewhere in this class.
+                    // attackTimer is started by name, so this stops a pending one before its Idle
+                    // can cut the bleeding short.
                     StopCoroutine("attackTimer");
                     theirSound.enabled = true;
                     // Random.Range with integer bounds excludes the maximum, so this picks from
@@ -1772,15 +1773,14 @@ public class PlayerScript : InGameBehaviour
                 else if (astate == ActiveStatus.Prepare)
                 {
                     
-                    // With no right-stick input the look marker drifts back. Because && binds
-                    // tighter than ||, the kidZoomed and input_attk checks below only apply to the
-                    // downward-stick case.
+                    // With no right-stick input the look marker drifts back. A stick push looks
+                    // around while the charge is held and the kid is not zoomed.
                     if (input2.x == 0 && input2.y == 0 && !abilScript.kidZoomed)
                     {
                         lookingAround = false;
                         lookMarker.transform.localPosition = Vector2.Lerp(lookMarker.transform.localPosition, this.transform.position, 0.5f);
                     }
-                    else if (input2.x > 0 || input2.x < -0.1f || input2.y > 0 || input2.y < -0.1f && input_attk && !abilScript.kidZoomed)
+                    else if ((input2.x > 0 || input2.x < -0.1f || input2.y > 0 || input2.y < -0.1f) && input_attk && !abilScript.kidZoomed)
                     {
                         if (!excIndic)
                         {
@@ -1853,7 +1853,7 @@ public class PlayerScript : InGameBehaviour
                     {
                         if (input_right)
                         {
-                            StartCoroutine(attackTimer());
+                            StartCoroutine("attackTimer");
                             this.betweenTile = null;
                             this.endTile = null;
                             face = Facing.Right;
@@ -1872,7 +1872,7 @@ public class PlayerScript : InGameBehaviour
                         }
                         else if (input_up)
                         {
-                            StartCoroutine(attackTimer());
+                            StartCoroutine("attackTimer");
                             betweenTile = null;
                             endTile = null;
                             face = Facing.Up;
@@ -1891,7 +1891,7 @@ public class PlayerScript : InGameBehaviour
                         }
                         else if (input_left)
                         {
-                            StartCoroutine(attackTimer());
+                            StartCoroutine("attackTimer");
                             betweenTile = null;
                             endTile = null;
                             face = Facing.Left;
@@ -1910,7 +1910,7 @@ public class PlayerScript : InGameBehaviour
                         }
                         else if (input_down)
                         {
-                            StartCoroutine(attackTimer());
+                            StartCoroutine("attackTimer");
                             this.betweenTile = null;
                             this.endTile = null;
                             face = Facing.Down;
@@ -1981,10 +1981,10 @@ public class PlayerScript : InGameBehaviour
                 vignette.color = new Color(0, 0, 0, Mathf.Lerp(vignette.color.a, 0.6f, 0.05f));
             }
 
-            // This starts a new blinded coroutine every frame while blinded, so several timers run
-            // at once. pstate returns to Fine when the first one finishes.
-            if (pstate == PassiveStatus.Blinded)
+            // One blinded timer runs per blinding; pstate returns to Fine when it finishes.
+            if (pstate == PassiveStatus.Blinded && !blindTimed)
             {
+                blindTimed = true;
                 StartCoroutine("backToIdle", "blinded");
             }
             
@@ -2256,7 +2256,9 @@ public class PlayerScript : InGameBehaviour
                     {
                         // For range 2, betweenTile is the tile passed over. A Block there cancels
                         // the whole charge and leaves both tiles on the start tile. A River there
-                        // does not cancel it, so a charge can leap a river.
+                        // does not cancel it, so a charge can leap a river. With no tile beyond it
+                        // at the edge, the charge ends on betweenTile, or stays put before a Block
+                        // or River.
                         if (pY + 1 > gridHeight)
                         {
                             this.betweenTile = this.lastTile;
@@ -2268,7 +2270,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY + 2 > gridHeight)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2318,7 +2320,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2364,7 +2366,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX + 2 > gridWidth)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2411,7 +2413,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2461,7 +2463,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2509,7 +2511,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY + 2 > gridHeight)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2556,7 +2558,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2602,7 +2604,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX + 2 > gridWidth)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2652,7 +2654,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2700,7 +2702,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY + 2 > gridHeight)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2747,7 +2749,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX + 2 > gridWidth)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2794,7 +2796,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2844,7 +2846,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2892,7 +2894,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pY + 2 > gridHeight)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2939,7 +2941,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX + 2 > gridWidth)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -2986,7 +2988,7 @@ public class PlayerScript : InGameBehaviour
 
                         if (pX - 2 < 0)
                         {
-                            this.endTile = this.betweenTile;
+                            this.endTile = (betweenTile.tag == "Block" || betweenTile.tag == "River") ? this.lastTile : this.betweenTile;
                         }
                         else if (betweenTile.tag == "Block")
                         {
@@ -3505,9 +3507,8 @@ public class PlayerScript : InGameBehaviour
 
     /// <summary>
     /// The Kid's melee slash reaches one adjacent tile in the screen direction, mapped by
-    /// orientation, or the shared tile. On a miss only the slash animation flag is set. Neighbours
-    /// are indexed without bounds checks, so this assumes the player is not on the grid edge in
-    /// that direction.
+    /// orientation, or the shared tile. On a miss only the slash animation flag is set. Past the
+    /// grid's edge there is no neighbour to hit.
     /// </summary>
     void GridSlash(Transform transform, string dir)
     {
@@ -3518,7 +3519,7 @@ public class PlayerScript : InGameBehaviour
                 switch (dir)
                 {
                     case "x+": //E
-                        if (gridScript.grid[pX + 1, pY] == oppTileObj || touching())
+                        if ((pX + 1 <= gridWidth && gridScript.grid[pX + 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3530,7 +3531,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "x-": //W
-                        if (gridScript.grid[pX - 1, pY] == oppTileObj || touching())
+                        if ((pX - 1 >= 0 && gridScript.grid[pX - 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3542,7 +3543,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y+": //N
-                        if (gridScript.grid[pX, pY + 1] == oppTileObj || touching())
+                        if ((pY + 1 <= gridHeight && gridScript.grid[pX, pY + 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3554,7 +3555,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y-": //S
-                        if (gridScript.grid[pX, pY - 1] == oppTileObj || touching())
+                        if ((pY - 1 >= 0 && gridScript.grid[pX, pY - 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3573,7 +3574,7 @@ public class PlayerScript : InGameBehaviour
                 switch (dir)
                 {
                     case "x+": //E
-                        if (gridScript.grid[pX - 1, pY] == oppTileObj || touching())
+                        if ((pX - 1 >= 0 && gridScript.grid[pX - 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3585,7 +3586,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "x-": //W
-                        if (gridScript.grid[pX + 1, pY] == oppTileObj || touching())
+                        if ((pX + 1 <= gridWidth && gridScript.grid[pX + 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3597,7 +3598,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y+": //N
-                        if (gridScript.grid[pX, pY  - 1] == oppTileObj || touching())
+                        if ((pY - 1 >= 0 && gridScript.grid[pX, pY  - 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3609,7 +3610,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y-": //S
-                        if (gridScript.grid[pX, pY + 1] == oppTileObj || touching())
+                        if ((pY + 1 <= gridHeight && gridScript.grid[pX, pY + 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3628,7 +3629,7 @@ public class PlayerScript : InGameBehaviour
                 switch (dir)
                 {
                     case "x+": //E
-                        if (gridScript.grid[pX, pY - 1] == oppTileObj || touching())
+                        if ((pY - 1 >= 0 && gridScript.grid[pX, pY - 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3640,7 +3641,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "x-": //W
-                        if (gridScript.grid[pX, pY + 1] == oppTileObj || touching())
+                        if ((pY + 1 <= gridHeight && gridScript.grid[pX, pY + 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3652,7 +3653,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y+": //N
-                        if (gridScript.grid[pX + 1, pY] == oppTileObj || touching())
+                        if ((pX + 1 <= gridWidth && gridScript.grid[pX + 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3664,7 +3665,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y-": //S
-                        if (gridScript.grid[pX - 1, pY] == oppTileObj || touching())
+                        if ((pX - 1 >= 0 && gridScript.grid[pX - 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3683,7 +3684,7 @@ public class PlayerScript : InGameBehaviour
                 switch (dir)
                 {
                     case "x+": //E
-                        if (gridScript.grid[pX, pY + 1] == oppTileObj || touching())
+                        if ((pY + 1 <= gridHeight && gridScript.grid[pX, pY + 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3695,7 +3696,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "x-": //W
-                        if (gridScript.grid[pX, pY - 1] == oppTileObj || touching())
+                        if ((pY - 1 >= 0 && gridScript.grid[pX, pY - 1] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3707,7 +3708,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y+": //N
-                        if (gridScript.grid[pX - 1, pY] == oppTileObj || touching())
+                        if ((pX - 1 >= 0 && gridScript.grid[pX - 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -3719,7 +3720,7 @@ public class PlayerScript : InGameBehaviour
                         break;
 
                     case "y-": //S
-                        if (gridScript.grid[pX + 1, pY] == oppTileObj || touching())
+                        if ((pX + 1 <= gridWidth && gridScript.grid[pX + 1, pY] == oppTileObj) || touching())
                         {
                             myS.slashKilled = true;
                             StartCoroutine(deathScreen());
@@ -4171,6 +4172,7 @@ public class PlayerScript : InGameBehaviour
                     yield return new WaitForSeconds(5f);
                     whiteOut.color = Color.Lerp(new Color(1, 1, 1, 0.01f), new Color(1, 1, 1, 1f), Time.deltaTime * 0.01f);
                     this.pstate = PassiveStatus.Fine;
+                    blindTimed = false;
                     break;
 
                 // Poison overrides the stats with fixed values for 10 seconds and then restores

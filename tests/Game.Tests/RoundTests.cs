@@ -167,6 +167,12 @@ public class RoundTests
 		Assert.InRange(run.FrameOf("P2 (3,7) Idle") - stuck, 89, 92);
 		Assert.Equal(4, run.Lines.Count(l => l.Contains(" ripple at ")));
 		Assert.Equal("0-0", Regex.Match(run.Lines.Last(l => l.Contains(" score ")), @"score (\d+-\d+)").Groups[1].Value);
+
+		// Seed 7, layout 0: from (6,8) a held charge up meets the block at (6,9) on the edge and stays put.
+		GameRun edge = GameRun.Start(InGame(Steps("D", 5) + Steps("W", 8) + Steps("D", 1) + "60\n40 LeftShift\n2 LeftShift W\n300\n"), seed: 7);
+		edge.NoExceptions();
+		Assert.Equal(new[] { "(6,8) Ready", "(6,8) Prepare", "(6,8) Striking", "(6,8) Stuck", "(6,8) Idle", "(6,8) Ready" },
+			P2(edge, edge.FrameOf("| P2 (6,8) Ready"), @"(\(\d+,\d+\) \w+)"));
 	}
 
 	[Fact]
@@ -190,6 +196,11 @@ public class RoundTests
 		int prepare = run.FrameOf("| P1 (11,6) Ready Fine vis 0 Hitwoman | P2 (11,5) Prepare");
 		Assert.InRange(run.FrameOf(" score 0-1 | P1 (11,6) Dead Fine vis 0 Hitwoman | P2 (11,5) Won Fine vis 1 Kid"), prepare, prepare + 25);
 		Assert.NotNull(run.Find("win P2 anim KKillUp"));
+
+		// On (0,0) the Kid slashes down, past the grid's edge: a miss.
+		GameRun edge = GameRun.Start(InGame("60\n20 LeftShift\n2 LeftShift S\n120\n", "2 UpArrow W\n30\n", 740), seed: 1);
+		edge.NoExceptions();
+		Assert.Equal(new[] { "Ready", "Prepare", "Slashing", "Stuck" }, P2(edge, 0, @"\(0,0\) (\w+)"));
 	}
 
 	[Fact]
@@ -205,5 +216,13 @@ public class RoundTests
 		int caught = run.FrameOf("| P1 (9,7) Stuck Bleeding");
 		Assert.InRange(run.FrameOf("| P1 (9,7) Idle Fine") - caught, 162, 170);
 		Assert.DoesNotContain(run.Lines, l => l.Contains("| P1 (9,6)"));
+
+		// A held charge from (9,9) lands on the brambles; caught there when tired, the full stun holds.
+		GameRun charge = GameRun.Start(InGame(Steps("UpArrow", 2) + Steps("LeftArrow", 3) + "60\n40 RightShift\n2 RightShift LeftArrow\n400\n"), seed: 1);
+		charge.NoExceptions();
+		caught = charge.FrameOf("| P1 (9,7) Stuck Bleeding");
+		Assert.True(caught > charge.FrameOf("| P1 (9,7) Stuck Fine"));
+		Assert.InRange(charge.FrameOf("| P1 (9,7) Idle Fine") - caught, 162, 170);
+		Assert.Null(charge.Find("| P1 (9,7) Idle Bleeding"));
 	}
 }
