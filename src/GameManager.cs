@@ -416,12 +416,13 @@ public class GameManager : MonoBehaviour
             }
         }
         else if (state == GameState.Game) {
-            // startTimer counts down while playing and up while paused. A pause needs it at zero
-            // or below, so the resume press cannot reopen the menu at once.
+            // startTimer counts down while playing and up from zero while paused. A pause needs it
+            // at zero or below, so the resume press cannot reopen the menu at once.
             startTimer--;
             if (input1.GetButton("Start") || input2.GetButton("Start") || Input.GetKey(KeyCode.Escape)) {
                 if (!paused && startTimer <= 0) {
                     state = GameState.Paused;
+                    startTimer = 0;
                     Pause();
                 }
             }

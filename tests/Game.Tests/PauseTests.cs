@@ -36,17 +36,22 @@ public class PauseTests
 	[Fact]
 	public void AttackWhilePausedQuitsToTheTitleAndANewMatchStarts()
 	{
-		GameRun run = GameRun.Start(ToGame(100) + "20 Escape\n60\n1 Slash\n120\n" + ToGame(0).Replace("700\n", "400\n"), 1);
-		Assert.StartsWith("1145 Paused ", run.From(1145, " menu ", " score ").First());
+		// Escape after 100 frames of play, held past the wait: its release resumes, however long
+		// the play before it. Then a short Escape pauses, and Attack quits.
+		GameRun run = GameRun.Start(ToGame(100) + "20 Escape\n60\n2 Escape\n60\n1 Slash\n120\n" + ToGame(0).Replace("700\n", "400\n"), 1);
+		string[] states = run.From(1145, " menu ", " score ").ToArray();
+		Assert.StartsWith("1145 Paused ", states[0]);
+		Assert.StartsWith("1165 Game ", states[1]);
+		Assert.StartsWith("1225 Paused ", run.From(1225, " menu ", " score ").First());
 		// The old scene's last look: the cameras gone, Dark shown; time is back to 1.
-		Assert.Equal("1225 scene reloads | player cameras 0 | shown Dark", run.Find("scene reloads"));
-		string title = run.From(1226, " menu ", " score ").First();
-		Assert.StartsWith("1226 Splash menu 1 cam (0,0)", title);
+		Assert.Equal("1287 scene reloads | player cameras 0 | shown Dark", run.Find("scene reloads"));
+		string title = run.From(1288, " menu ", " score ").First();
+		Assert.StartsWith("1288 Splash menu 1 cam (0,0)", title);
 		Assert.DoesNotContain("| time", title);
 		// The kept AudioManager goes back to the menu song; the reloaded copy removed itself.
-		Assert.Equal("1226 sound AudioManager plays Songs0", run.Find("1226 sound"));
+		Assert.Equal("1288 sound AudioManager plays Songs0", run.Find("1288 sound"));
 		Assert.DoesNotContain(run.Lines, l => l.Contains("_AudioManager"));
-		Assert.NotEmpty(run.From(1227, " Setup0 menu 1 "));
+		Assert.NotEmpty(run.From(1289, " Setup0 menu 1 "));
 		Assert.Contains(" Prepare menu 1 ", run.From(0, " menu ", " score ").Last());
 	}
 
