@@ -597,9 +597,11 @@ public class DogScript : MonoBehaviour {
 			}
 		}else if (col.tag == "Player" + eid){
 			// Touching the enemy while it attacks or strikes, or while it is hostile before being
-			// found, removes the dog.
+			// found, removes the dog: past the ten-second lifetime, Update calls killSelf on every
+			// later frame until it is gone.
 			if (enemy.astate == PlayerScript.ActiveStatus.Attacking || enemy.astate == PlayerScript.ActiveStatus.Striking ||
 			    (enemy.hostile == true && efound == false)) {
+				deathCount = 11f;
 				killSelf();
 			}
 

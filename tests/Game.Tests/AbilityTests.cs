@@ -39,8 +39,9 @@ public class AbilityTests
 	[Fact]
 	public void HuntersDogWalksToTheOpponentBarksMarksThemAndDisappears()
 	{
-		GameRun run = GameRun.Start("60\n2 Return\n60\n2 Return\n60\n2 Return\n60\n2 Slash\n30\n2 C\n30\n2 Slash\n30\n2 C\n720\n150 E\n" +
-			string.Concat(Enumerable.Repeat("8 LeftArrow\n40\n", 6)) + "1100\n8 UpArrow\n900\n", 1);
+		string whistled = "60\n2 Return\n60\n2 Return\n60\n2 Return\n60\n2 Slash\n30\n2 C\n30\n2 Slash\n30\n2 C\n720\n150 E\n" +
+			string.Concat(Enumerable.Repeat("8 LeftArrow\n40\n", 6));
+		GameRun run = GameRun.Start(whistled + "1100\n8 UpArrow\n900\n", 1);
 		run.NoExceptions();
 		int spawned = run.FrameOf("dog(Clone) (0,0)");
 		Assert.Contains("P2 icon hidden", run.Find("dog(Clone) (0,0)"));
@@ -55,6 +56,14 @@ public class AbilityTests
 		int quiet = GameRun.Frame(run.From(bark, "abilities").First(l => !l.Contains("barks")));
 		Assert.InRange(quiet - bark, 595, 605);
 		Assert.InRange(GameRun.Frame(run.From(quiet, "abilities").First(l => !l.Contains("dog"))) - quiet, 145, 155);
+
+		// P1 attacks on (11,6) as the dog comes: touching it there removes the dog 2.5 s later, unbarked.
+		GameRun attacked = GameRun.Start(whistled + "700\n40 RightShift\n5 RightShift Slash\n400\n", 1);
+		attacked.NoExceptions();
+		int touch = attacked.FrameOf("dog(Clone) (11,6)");
+		Assert.Contains("| P1 (11,6) Attacking", attacked.Lines.Last(l => GameRun.Frame(l) <= touch && l.Contains(" Game menu")));
+		Assert.InRange(GameRun.Frame(attacked.From(touch, "abilities").First(l => !l.Contains("dog"))) - touch, 145, 155);
+		Assert.Null(attacked.Find("barks"));
 	}
 
 	[Fact]
