@@ -55,8 +55,11 @@ public class AudioManager : MonoBehaviour {
     {
 		asource = GetComponent<AudioSource>();
 
-		ins = this;
-		DontDestroyOnLoad (ins);
+		// A reloaded copy leaves ins on the kept player, so Start can find and remove the copy.
+		if (ins == null) {
+			ins = this;
+			DontDestroyOnLoad (ins);
+		}
 
 	}
 }

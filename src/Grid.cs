@@ -251,7 +251,7 @@ public class Grid : MonoBehaviour {
 				// start position. Start positions are compared at z 15, the depth MManager gives
 				// them. A rock needs its row index in rockX and its column index in rockY, and
 				// these may come from different picks.
-				if (rockX.Contains (j) && rockY.Contains (i) && rockNum > 0 && mgmt.startPos[0] != new Vector3(i,j,15) && mgmt.startPos[1] != new Vector3(i,j,15) || (j == specialX && i== specialY)) {
+				if (rockX.Contains (j) && rockY.Contains (i) && rockNum > 0 && mgmt.startPos[0] != new Vector3(i,j,15) && mgmt.startPos[1] != new Vector3(i,j,15) || (i == specialX && j == specialY)) {
 						GameObject obj = (GameObject)Instantiate (block); //create a new block object
 					obj.transform.position = new Vector3 (i, j, 0); //change the position of the block
 					obj.transform.parent = this.transform; //move the block under this grid object
@@ -262,7 +262,7 @@ public class Grid : MonoBehaviour {
 						rockY.Remove(i);
 						TileScript script = obj.GetComponent<TileScript>();
 						// Only the special block is flagged; other rocks keep the default.
-						if (j == specialX && i == specialY) {
+						if (i == specialX && j == specialY) {
 							script.special = true;
 						}
 						switch (mgmt.mapOrientation1) {
@@ -445,7 +445,7 @@ public class Grid : MonoBehaviour {
 	}
 	/// <summary>
 	/// Places up to three hideouts, each seeded in its own area. Each grows into a 2x2 to 3x3 patch
-	/// towards higher x and y.
+	/// towards higher x and y, cut off at the grid's edge.
 	/// </summary>
 	public void runHideOut(int num){
 		for (int i = 0; i < num; i++){
@@ -468,8 +468,8 @@ public class Grid : MonoBehaviour {
 			grid[startTilex, startTiley].tag = "HideTile";
 			int a = Random.Range(2,4);
 			int b = Random.Range(2,4);
-			for(int c =0; c< a; c++){
-				for (int d = 0; d < b; d++){
+			for(int c =0; c< a && startTilex+c < width; c++){
+				for (int d = 0; d < b && startTiley+d < length; d++){
 					grid[startTilex+c, startTiley+d].tag = "HideTile";
 				}
 			}

@@ -605,7 +605,7 @@ public class MenuManager : Menu {
 				case 3: //style/mode menu game loop
 					// Clears any character models left from the character screen before the mode
 					// art is shown.
-					for (int i = 0; i < 5; i++) { //disable characters because these mode options can't display chars theree
+					for (int i = 0; i < 6; i++) { //disable characters because these mode options can't display chars theree
 						charObjs1 [i].SetActive (false);
 						charObjs2 [i].SetActive (false);
 					}
@@ -1510,7 +1510,7 @@ public class MenuManager : Menu {
 								break;
 							}
 							pressed1 = true;
-						} else if (input1.GetAxis ("Hor1") < -0.1f || input1.GetButton ("HorL")) {
+						} else if (input1.GetAxis ("Hor1") < -0.3f || input1.GetButton ("HorL")) {
 							switch (ctrldx) {
 							case 0:
 								if (whichdx == 1) {

@@ -1573,8 +1573,8 @@ public class mySprite : MonoBehaviour {
 				}
 				break;
 			case Character.hitwoman:
-					// Plays the hit clip once per shot. shootPlayed stays true until code outside
-					// this method clears it.
+					// Plays the hit clip once per shot. shootPlayed stays true until the next aim
+					// clears it.
 					if (shot && !shootPlayed) {
 						rope.enabled = false;
 					switch (player.face){
@@ -1639,6 +1639,9 @@ public class mySprite : MonoBehaviour {
 				HCrouch = "CCrouchReady";
 						if (player.input_ability && player.abilScript.oneOff && player.aiming && player.astate == PlayerScript.ActiveStatus.Ready){
 								rope.enabled = false;
+								// Each aim readies the next shot's clip and timer.
+								shootTimer = 0;
+								shootPlayed = false;
 								
 								if (!aimPlayed){
 									switch (player.face){

@@ -46,9 +46,9 @@ public class PauseMenu : Menu {
 		timer += Time.deltaTime; //for delays
 		
 		if (GM.ctrls == GameManager.Port.Mac || GM.ctrls == GameManager.Port.Keyboard) {
-			// Keys use GetKey, which is true every frame the key is held. Controller buttons use
-			// GetButtonDown, which is true only on the first frame.
-			if (Input.GetButtonDown ("Attack1_Mac_Controller") || Input.GetButtonDown ("Attack2_Mac_Controller") || Input.GetKey (KeyCode.RightShift) || Input.GetKey (KeyCode.LeftShift) || Input.GetKey (MenuManager.mins.p1ctrl.Attk) || Input.GetKey (MenuManager.mins.p2ctrl.Attk)) {
+			// The quit keys, like the controller buttons, count on the first frame of a press
+			// only, so a held key quits once. Back uses GetKey, true every frame it is held.
+			if (Input.GetButtonDown ("Attack1_Mac_Controller") || Input.GetButtonDown ("Attack2_Mac_Controller") || Input.GetKeyDown (KeyCode.RightShift) || Input.GetKeyDown (KeyCode.LeftShift) || Input.GetKeyDown (MenuManager.mins.p1ctrl.Attk) || Input.GetKeyDown (MenuManager.mins.p2ctrl.Attk)) {
 				// idx is never changed here, so this always runs the single item.
 				items [idx].command (); //if we press A, execute the command
 			}
@@ -56,7 +56,7 @@ public class PauseMenu : Menu {
 				GameManager.ins.Unpause ();
 			}
 		} else if (GM.ctrls == GameManager.Port.PC || GM.ctrls == GameManager.Port.Linux || GM.ctrls == GameManager.Port.Keyboard) {
-			if (Input.GetButtonDown ("Attack1_PC_Controller") || Input.GetButtonDown ("Attack2_PC_Controller") || Input.GetKey (KeyCode.RightShift) || Input.GetKey (KeyCode.LeftShift) || Input.GetKey (MenuManager.mins.p1ctrl.Attk) || Input.GetKey (MenuManager.mins.p2ctrl.Attk)) {
+			if (Input.GetButtonDown ("Attack1_PC_Controller") || Input.GetButtonDown ("Attack2_PC_Controller") || Input.GetKeyDown (KeyCode.RightShift) || Input.GetKeyDown (KeyCode.LeftShift) || Input.GetKeyDown (MenuManager.mins.p1ctrl.Attk) || Input.GetKeyDown (MenuManager.mins.p2ctrl.Attk)) {
 				items [idx].command (); //if we press A, execute the command
 			}
 			if (Input.GetButtonDown ("Cancel1_PC_Controller") || Input.GetButtonDown ("Cancel2_PC_Controller") || Input.GetKey (KeyCode.Backspace)) { //if we press back, unpause

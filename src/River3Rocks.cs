@@ -132,7 +132,9 @@ public class River3Rocks : MonoBehaviour {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Mechanic){
+				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
+					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+				} else {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				}
 				break;
@@ -143,7 +145,9 @@ public class River3Rocks : MonoBehaviour {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Mechanic){
+				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
+					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+				} else {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				}
 				break;
@@ -154,7 +158,9 @@ public class River3Rocks : MonoBehaviour {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Mechanic){
+				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
+					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+				} else {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				}
 				break;
@@ -165,7 +171,9 @@ public class River3Rocks : MonoBehaviour {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Mechanic){
+				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
+					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+				} else {
 					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
 				}
 				break;

@@ -64,9 +64,9 @@ public class abilObjScript : MonoBehaviour {
 	void Update () {
 		switch(obj){
 		case(objectType.Flashbang):
-			// The flashbang triggers while the enemy is within 2 units, and Explode then runs
-			// every frame until the object is destroyed.
-			if (Vector2.Distance (gameObject.transform.position, enemy.transform.position) < 2) {
+			// The flashbang triggers when the enemy comes within 2 units (oneOff is then spent),
+			// and Explode then runs every frame until the object is destroyed.
+			if (!oneOff || Vector2.Distance (gameObject.transform.position, enemy.transform.position) < 2) {
 				Explode ();
 			}
 			break;
