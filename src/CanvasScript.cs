@@ -175,7 +175,7 @@ public class CanvasScript : MonoBehaviour {
 				// 0..1, so the "% 100" never changes the value.
 				turnSec = Mathf.Floor (GM.turnTimer % 60);
 			
-				turnTimer.text = string.Empty + (30 - (int)turnSec);
+				turnTimer.text = "" + (30 - (int)turnSec);
 				stopWatch [2].fillAmount = (30 - turnSec) / 30 % 100;
 				if (turnSec > 25) {
 					stopWatch [2].color = Color.red;

@@ -410,11 +410,10 @@ public class MenuManager : Menu {
 					AManager.asource.volume = musicnum [musicdx];
 
 					//set sprite boolean to indicate tutorial displaying (on/off)
-					var tut = tutOn;
-					if (!tut) {
+					if (!tutOn) {
 						tutOpt.sprite = instPile [6];
 						GameManager.ins.tutOn = false;
-					} else if (tut == true) {
+					} else if (tutOn == true) {
 						tutOpt.sprite = instPile [5];
 						GameManager.ins.tutOn = true;
 					}
@@ -747,7 +746,7 @@ public class MenuManager : Menu {
 							styleRound.transform.localRotation = Quaternion.Lerp (styleRound.transform.localRotation, new Quaternion (0f, 0f, 0.3826835f, 0.9238795f), 0.5f);
 							styleRound.transform.localScale = Vector3.Lerp (styleRound.transform.localScale, new Vector3 (1.5f, 1.5f, 1.5f), 0.5f);
 							if (GameManager.ins.style == GameManager.GameStyle.ToRounds) {
-								styleText [0].text = string.Empty + GameManager.ins.roundNum;
+								styleText [0].text = "" + GameManager.ins.roundNum;
 								styleForever.enabled = false;
 							} else if (GameManager.ins.style == GameManager.GameStyle.Forever) {
 								styleText [0].text = string.Empty;
@@ -776,7 +775,7 @@ public class MenuManager : Menu {
 							styleTimedHolder.transform.localScale = Vector3.Lerp (styleTimedHolder.transform.localScale, new Vector3 (1.7f, 1.7f, 1.7f), 0.5f);
 
 							// timeNum is in seconds; for example, 600 shows as "10" M.
-							styleText [2].text = string.Empty + Mathf.Floor (GameManager.ins.timeNum / 60).ToString ("00");
+							styleText [2].text = "" + Mathf.Floor (GameManager.ins.timeNum / 60).ToString ("00");
 							styleText [3].text = "M";
 							break;
 						}
@@ -790,7 +789,7 @@ public class MenuManager : Menu {
 						styleRound.transform.localRotation = Quaternion.Lerp (styleRound.transform.localRotation, new Quaternion (0f, 0f, 0.3826835f, 0.9238795f), 0.5f);
 						styleRound.transform.localScale = Vector3.Lerp (styleRound.transform.localScale, new Vector3 (1.5f, 1.5f, 1.5f), 0.5f);
 						if (GameManager.ins.style == GameManager.GameStyle.ToRounds) {
-							styleText [0].text = string.Empty + GameManager.ins.roundNum;
+							styleText [0].text = "" + GameManager.ins.roundNum;
 							styleForever.enabled = false;
 						} else if (GameManager.ins.style == GameManager.GameStyle.Forever) {
 							styleText [0].text = string.Empty;
@@ -1406,20 +1405,20 @@ public class MenuManager : Menu {
 						case 5:
 							// Stored bindings are ints cast to KeyCode and shown by name. A
 							// missing pref reads as 0, which is KeyCode.None.
-							Attack.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Attack1");
-							Cancel.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Cancel1");
-							Zoom.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Zoom1");
-							Shake.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Shake1");
-							Charge.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Charge1");
-							Ability.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Ability1");
+							Attack.text = "" + (KeyCode)PlayerPrefs.GetInt ("Attack1");
+							Cancel.text = "" + (KeyCode)PlayerPrefs.GetInt ("Cancel1");
+							Zoom.text = "" + (KeyCode)PlayerPrefs.GetInt ("Zoom1");
+							Shake.text = "" + (KeyCode)PlayerPrefs.GetInt ("Shake1");
+							Charge.text = "" + (KeyCode)PlayerPrefs.GetInt ("Charge1");
+							Ability.text = "" + (KeyCode)PlayerPrefs.GetInt ("Ability1");
 							break;
 						case 6:
-							Attack.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Attack2");
-							Cancel.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Cancel2");
-							Zoom.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Zoom2");
-							Shake.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Shake2");
-							Charge.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Charge2");
-							Ability.text = string.Empty + (KeyCode)PlayerPrefs.GetInt ("Ability2");
+							Attack.text = "" + (KeyCode)PlayerPrefs.GetInt ("Attack2");
+							Cancel.text = "" + (KeyCode)PlayerPrefs.GetInt ("Cancel2");
+							Zoom.text = "" + (KeyCode)PlayerPrefs.GetInt ("Zoom2");
+							Shake.text = "" + (KeyCode)PlayerPrefs.GetInt ("Shake2");
+							Charge.text = "" + (KeyCode)PlayerPrefs.GetInt ("Charge2");
+							Ability.text = "" + (KeyCode)PlayerPrefs.GetInt ("Ability2");
 							break;
 						default:
 							break;

@@ -150,20 +150,20 @@ public class UICamScript : MonoBehaviour {
 
                     case GameManager.Winner.P1:
 
-                        numbers[0].text = string.Empty + GameManager.ins.p1score;
+                        numbers[0].text = "" + GameManager.ins.p1score;
                         // Time is split into minutes and seconds, each floored and padded to two
                         // digits. For example 125.7 seconds shows as "02 : 05".
                         string prefixMin = Mathf.Floor(GameManager.ins.speed1 / 60).ToString("00");
                         string postfixSec = Mathf.Floor(GameManager.ins.speed1 % 60).ToString("00");
-                        numbers[1].text = string.Empty + prefixMin + " : " + postfixSec;
-                        numbers[2].text = string.Empty + GameManager.ins.bestStreak1;
+                        numbers[1].text = "" + prefixMin + " : " + postfixSec;
+                        numbers[2].text = "" + GameManager.ins.bestStreak1;
                         break;
                     case GameManager.Winner.P2:
-                        numbers[0].text = string.Empty + GameManager.ins.p2score;
+                        numbers[0].text = "" + GameManager.ins.p2score;
                         string prefixMin2 = Mathf.Floor(GameManager.ins.speed2 / 60).ToString("00");
                         string postfixSec2 = Mathf.Floor(GameManager.ins.speed2 % 60).ToString("00");
-                        numbers[1].text = string.Empty + prefixMin2 + " : " + postfixSec2;
-                        numbers[2].text = string.Empty + GameManager.ins.bestStreak2;
+                        numbers[1].text = "" + prefixMin2 + " : " + postfixSec2;
+                        numbers[2].text = "" + GameManager.ins.bestStreak2;
                         break;
                 }
                 // The arms ease toward their on-screen positions at rate 5, faster than the
