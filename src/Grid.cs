@@ -105,28 +105,28 @@ public class Grid : MonoBehaviour {
 			if (GameManager.ins.map == GameManager.Map.Handmade) {
 				switch (whichMap) {
 				case 0:
-					GameObject rockn1 = (GameObject)Instantiate (Rock1);
-					GameObject rockn2 = (GameObject)Instantiate (Rock2);
+					GameObject rockn1 = Instantiate (Rock1);
+					GameObject rockn2 = Instantiate (Rock2);
 					// Orientations run 1 to 4, so the -1 turns them into indexes, and Shadows1 and
 					// Shadows2 need four entries. Layer 8 belongs to player 1 and layer 9 to
 					// player 2, as in PianoLine.
-					GameObject tempSH1 = (GameObject)Instantiate (Shadows1 [mgmt.mapOrientation1 - 1]);
+					GameObject tempSH1 = Instantiate (Shadows1 [mgmt.mapOrientation1 - 1]);
 					// GetComponentsInChildren includes the root itself, so the parent is relayered
 					// too.
 					for (int b = 0; b < tempSH1.GetComponentsInChildren<Transform> ().Length; b++) {
 						tempSH1.GetComponentsInChildren<Transform> () [b].gameObject.layer = 8;
 					}
-					GameObject tempSH2 = (GameObject)Instantiate (Shadows1 [mgmt.mapOrientation2 - 1]); 
+					GameObject tempSH2 = Instantiate (Shadows1 [mgmt.mapOrientation2 - 1]); 
 					for (int c = 0; c < tempSH2.GetComponentsInChildren<Transform> ().Length; c++) {
 						tempSH2.GetComponentsInChildren<Transform> () [c].gameObject.layer = 9;
 					}
 					break;
 				case 1:
-					GameObject tempSH3 = (GameObject)Instantiate (Shadows2 [mgmt.mapOrientation1 - 1]);
+					GameObject tempSH3 = Instantiate (Shadows2 [mgmt.mapOrientation1 - 1]);
 					for (int c = 0; c < tempSH3.GetComponentsInChildren<Transform> ().Length; c++) {
 						tempSH3.GetComponentsInChildren<Transform> () [c].gameObject.layer = 8;
 					}
-					GameObject tempSH4 = (GameObject)Instantiate (Shadows2 [mgmt.mapOrientation2 - 1]);
+					GameObject tempSH4 = Instantiate (Shadows2 [mgmt.mapOrientation2 - 1]);
 					for (int c = 0; c < tempSH4.GetComponentsInChildren<Transform> ().Length; c++) {
 						tempSH4.GetComponentsInChildren<Transform> () [c].gameObject.layer = 9;
 					}
@@ -170,12 +170,12 @@ public class Grid : MonoBehaviour {
 				for (int j = 0; j < mapLines.Length; j++) {
 					for (int i = 0; i < mapLines[j].Length; i++) {
 					if (mapLines[j] [i].ToString () == "x") {
-						GameObject tempBlock = (GameObject)Instantiate (block);
+						GameObject tempBlock = Instantiate (block);
 						tempBlock.transform.position = new Vector3 (i, j,0);
 						tempBlock.transform.parent = this.transform;
 						grid [i ,j ] = tempBlock;
 					} else if (mapLines[j] [i].ToString () == "w") {
-						GameObject tempRiver = (GameObject)Instantiate (river);
+						GameObject tempRiver = Instantiate (river);
 						// Water sits at z 15.5, while blocks and tiles sit at 0.
 						tempRiver.transform.position = new Vector3 (i, j, 15.5f);
 						tempRiver.transform.parent = this.transform;
@@ -192,7 +192,7 @@ public class Grid : MonoBehaviour {
 						} else {
 							tempTile = tile;
 						}
-						GameObject finalTile = (GameObject)Instantiate (tempTile);
+						GameObject finalTile = Instantiate (tempTile);
 						finalTile.transform.position = new Vector3 (i, j, 0);
 						finalTile.transform.parent = this.transform;
 						grid [i ,j ] = finalTile;
@@ -252,7 +252,7 @@ public class Grid : MonoBehaviour {
 				// them. A rock needs its row index in rockX and its column index in rockY, and
 				// these may come from different picks.
 				if (rockX.Contains (j) && rockY.Contains (i) && rockNum > 0 && mgmt.startPos[0] != new Vector3(i,j,15) && mgmt.startPos[1] != new Vector3(i,j,15) || (i == specialX && j == specialY)) {
-						GameObject obj = (GameObject)Instantiate (block); //create a new block object
+						GameObject obj = Instantiate (block); //create a new block object
 					obj.transform.position = new Vector3 (i, j, 0); //change the position of the block
 					obj.transform.parent = this.transform; //move the block under this grid object
 					grid [i, j] = obj; //adds the object to the grid
@@ -295,7 +295,7 @@ public class Grid : MonoBehaviour {
 						}
 				}else if (rivX.Contains (j) && rivY.Contains (i) && rivNum > 0 && mgmt.startPos[0] != new Vector3(i,j,15) && mgmt.startPos[1] != new Vector3(i,j,15)) {
 
-					GameObject obj = (GameObject)Instantiate (river);
+					GameObject obj = Instantiate (river);
 					obj.transform.position = new Vector3 (i, j, 15.5f);
 					obj.transform.parent = this.transform;
 					grid [i, j] = obj;
@@ -313,7 +313,7 @@ public class Grid : MonoBehaviour {
 					} else {
 						tempTile = tile;
 					}
-					GameObject finalTile = (GameObject)Instantiate (tempTile);
+					GameObject finalTile = Instantiate (tempTile);
 					finalTile.transform.position = new Vector3 (i, j, 0);
 					finalTile.transform.parent = this.transform;
 					grid [i, j] = finalTile;

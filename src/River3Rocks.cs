@@ -109,7 +109,7 @@ public class River3Rocks : MonoBehaviour {
 			// or the lookup fails.
 			if(!got){
 				myP = GameObject.FindGameObjectWithTag("Player"+id);
-				myS = (myP.GetComponent<PlayerScript>() as PlayerScript).sObj.GetComponent<mySprite>();
+				myS = myP.GetComponent<PlayerScript>().sObj.GetComponent<mySprite>();
 				if(id == 1){
 					// Orientation is read again here and never again, so a map turn after Game
 					// begins is not reflected in sorting.
@@ -127,54 +127,54 @@ public class River3Rocks : MonoBehaviour {
 			switch(myOri){
 			case 4:
 				if(myP.transform.position.x < (int)transform.TransformPoint(Vector3.zero).x+0.5f){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = 150;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Hunter){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = 150;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Hunter){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Kid){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.srenders[9].sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Matador){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 2;
 				} else {
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			case 1:
 				if(myP.transform.position.y > (int)transform.TransformPoint(Vector3.zero).y-0.5f){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = 150;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Hunter){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = 150;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Hunter){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Kid){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.srenders[9].sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Matador){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 2;
 				} else {
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			case 2:
 				if(myP.transform.position.y < (int)transform.TransformPoint(Vector3.zero).y+0.5f){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = 150;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Hunter){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = 150;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Hunter){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Kid){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.srenders[9].sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Matador){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 2;
 				} else {
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			case 3:
 				if(myP.transform.position.x > (int)transform.TransformPoint(Vector3.zero).x-0.5f){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = 150;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Hunter){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Kid){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
-				} else if((myP.GetComponent<PlayerScript>() as PlayerScript).power == PlayerScript.Power.Matador){
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = 150;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Hunter){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Kid){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.srenders[9].sortingOrder - 1;
+				} else if(myP.GetComponent<PlayerScript>().power == PlayerScript.Power.Matador){
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 2;
 				} else {
-					(gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					gameObject.GetComponent<SpriteRenderer>().sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			}

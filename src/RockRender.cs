@@ -26,11 +26,11 @@ public class RockRender : MonoBehaviour {
 		// The player is found by object name, not tag, so the scene needs an object named
 		// "Player1" or "Player2".
 		myP = GameObject.Find("Player"+id);
-		myPlayerScript = (myP.GetComponent<PlayerScript>() as PlayerScript);
+		myPlayerScript = myP.GetComponent<PlayerScript>();
 		mgmt = GameObject.Find("MGMT").GetComponent<MManager>();
 		GM = GameObject.Find("GameManager").GetComponent<GameManager>();
 		
-		myRenderer = (gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer);
+		myRenderer = gameObject.GetComponent<SpriteRenderer>();
 		
 		if(id == 1){
 			myOri = mgmt.mapOrientation1;
@@ -43,7 +43,7 @@ public class RockRender : MonoBehaviour {
 		if(GM.state == GameManager.GameState.Game){
 			// The sprite is fetched on the first Game frame, since sObj may not exist earlier.
 			if(!got){
-				myS = (myPlayerScript.sObj.GetComponent<mySprite>() as mySprite);
+				myS = myPlayerScript.sObj.GetComponent<mySprite>();
 				got = true;
 			}
 			
@@ -54,70 +54,70 @@ public class RockRender : MonoBehaviour {
 			switch(myOri){
 			case 4:
 				if(myP.transform.position.x < (int)transform.TransformPoint(Vector3.zero).x+0.9f){
-					(myRenderer as SpriteRenderer).sortingOrder = 150;
+					myRenderer.sortingOrder = 150;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hunter){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Kid){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.srenders[9].sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Mechanic){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hitwoman){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Matador){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 2;
 				} else if(myPlayerScript.power == PlayerScript.Power.Botanist){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			case 1:
 				if(myP.transform.position.y > (int)transform.TransformPoint(Vector3.zero).y-0.9f){
-					(myRenderer as SpriteRenderer).sortingOrder = 150;
+					myRenderer.sortingOrder = 150;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hunter){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Kid){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.srenders[9].sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Mechanic){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hitwoman){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Matador){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 2;
 				} else if(myPlayerScript.power == PlayerScript.Power.Botanist){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			case 2:
 				if(myP.transform.position.y < (int)transform.TransformPoint(Vector3.zero).y+0.9f){
-					(myRenderer as SpriteRenderer).sortingOrder = 150;
+					myRenderer.sortingOrder = 150;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hunter){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Kid){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.srenders[9].sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Mechanic){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hitwoman){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Matador){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 2;
 				} else if(myPlayerScript.power == PlayerScript.Power.Botanist){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			case 3:
 				if(myP.transform.position.x > (int)transform.TransformPoint(Vector3.zero).x-0.9f){
-					(myRenderer as SpriteRenderer).sortingOrder = 150;
+					myRenderer.sortingOrder = 150;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hunter){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Kid){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.srenders[9] as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.srenders[9].sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Mechanic){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Hitwoman){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				} else if(myPlayerScript.power == PlayerScript.Power.Matador){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 2;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 2;
 				} else if(myPlayerScript.power == PlayerScript.Power.Botanist){
-					(myRenderer as SpriteRenderer).sortingOrder = (myS.body as SpriteRenderer).sortingOrder - 1;
+					myRenderer.sortingOrder = myS.body.sortingOrder - 1;
 				}
 				break;
 			}

@@ -38,14 +38,14 @@ public class Score1 : MonoBehaviour {
 					ticks[score-1].enabled = true;
 					for(int i = 0; i < score; i++){
 						if(i != 0){
-							((ticks[i-1] as SpriteRenderer) as SpriteRenderer).enabled = true;
+							ticks[i-1].enabled = true;
 						}
 					}
 				} else if(score > 20 && score <= 40){
 					ticks[score-21].enabled = true;
 					for(int i = 0; i < score-20; i++){
 						if(i != 0){
-							((ticks[i-1] as SpriteRenderer) as SpriteRenderer).enabled = true;
+							ticks[i-1].enabled = true;
 						}
 					}
 					decSigns[0].SetActive(true);
@@ -53,7 +53,7 @@ public class Score1 : MonoBehaviour {
 					ticks[score-41].enabled = true;
 					for(int i = 0; i < score-40; i++){
 						if(i != 0){
-							((ticks[i-1] as SpriteRenderer) as SpriteRenderer).enabled = true;
+							ticks[i-1].enabled = true;
 						}
 					}
 					decSigns[0].SetActive(true);
@@ -63,7 +63,7 @@ public class Score1 : MonoBehaviour {
 		} else if(GameManager.ins.state == GameManager.GameState.Epilogue){
 			// Resets every tick and both signs so the next round starts blank.
 			for(int i = 0; i < ticks.Length; i++){
-				(ticks[i] as SpriteRenderer).enabled = false;
+				ticks[i].enabled = false;
 			}
 			decSigns[0].SetActive(false);
 			decSigns[1].SetActive(false);
