@@ -123,8 +123,8 @@ public class AbilityScript : MonoBehaviour {
 		p.cameraSize = 1.4f;
 		// The int cast truncates toward zero (3.7 becomes 3), and the equality tests below rely on
 		// that grid value.
-		int xx = (int)p.oppTileObj.transform.position.x;
-		int yy = (int)p.oppTileObj.transform.position.y;
+		int oppX = (int)p.oppTileObj.transform.position.x;
+		int oppY = (int)p.oppTileObj.transform.position.y;
 
 		// Distance bands set how many rings show: above 8 one, above 4 up to 8 two, 4 or less all
 		// three.
@@ -154,40 +154,40 @@ public class AbilityScript : MonoBehaviour {
 		// The marker sits 0.3 units from the player toward the opponent's tile, diagonals
 		// included. Lerp by 0.5 halves the remaining gap each frame (0.3, 0.15, 0.075), so how
 		// fast it settles depends on frame rate.
-		if(xx > p.pX && yy == p.pY) {
+		if(oppX > p.pX && oppY == p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
             	                                           new Vector3(p.pX + 0.3f, p.pY, 0), 0.5f);
 
 		}
-		else if(xx < p.pX && yy == p.pY) {
+		else if(oppX < p.pX && oppY == p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX - 0.3f, p.pY, 0), 0.5f);
 		}
-		else if(xx == p.pX && yy == p.pY) {
+		else if(oppX == p.pX && oppY == p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX, p.pY, 0), 0.5f);
 		}
-		else if(xx == p.pX && yy < p.pY) {
+		else if(oppX == p.pX && oppY < p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX, p.pY - 0.3f, 0), 0.5f);
 		}
-		else if(xx == p.pX && yy > p.pY) {
+		else if(oppX == p.pX && oppY > p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX, p.pY + 0.3f, 0), 0.5f);
 		}
-		else if(xx > p.pX && yy > p.pY) {
+		else if(oppX > p.pX && oppY > p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX + 0.3f, p.pY + 0.3f, 0), 0.5f);
 		}
-		else if(xx < p.pX && yy < p.pY) {
+		else if(oppX < p.pX && oppY < p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX - 0.3f, p.pY - 0.3f, 0), 0.5f);
 		}
-		else if(xx > p.pX && yy < p.pY) {
+		else if(oppX > p.pX && oppY < p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX + 0.3f, p.pY - 0.3f, 0), 0.5f);
 		}
-		else if(xx < p.pX && yy > p.pY) {
+		else if(oppX < p.pX && oppY > p.pY) {
 			p.lookMarker.transform.position = Vector3.Lerp(p.lookMarker.transform.position, 
 			                                               new Vector3(p.pX - 0.3f, p.pY + 0.3f, 0), 0.5f);
 		}

@@ -183,11 +183,11 @@ public class Grid : MonoBehaviour {
 					} else if (mapLines[j] [i].ToString () == "o") {
 						// Values are 0..5, so tile2 and tile3 each come up one time in six and
 						// tile four times in six.
-						int a = Random.Range (0, 6);
+						int tileRoll = Random.Range (0, 6);
 						GameObject tempTile = null;
-						if (a == 0) {
+						if (tileRoll == 0) {
 							tempTile = tile2;
-						} else if (a == 1) {
+						} else if (tileRoll == 1) {
 							tempTile = tile3;
 						} else {
 							tempTile = tile;
@@ -304,11 +304,11 @@ public class Grid : MonoBehaviour {
 				}
 					else {
 						//create a tile at position
-					int a = Random.Range (0, 6);
+					int tileRoll = Random.Range (0, 6);
 					GameObject tempTile = null;
-					if (a == 0) {
+					if (tileRoll == 0) {
 						tempTile = tile2;
-					} else if (a == 1) {
+					} else if (tileRoll == 1) {
 						tempTile = tile3;
 					} else {
 						tempTile = tile;
@@ -466,10 +466,10 @@ public class Grid : MonoBehaviour {
 				break;
 			}
 			grid[startTilex, startTiley].tag = "HideTile";
-			int a = Random.Range(2,4);
-			int b = Random.Range(2,4);
-			for(int c =0; c< a && startTilex+c < width; c++){
-				for (int d = 0; d < b && startTiley+d < length; d++){
+			int patchWidth = Random.Range(2,4);
+			int patchHeight = Random.Range(2,4);
+			for(int c =0; c< patchWidth && startTilex+c < width; c++){
+				for (int d = 0; d < patchHeight && startTiley+d < length; d++){
 					grid[startTilex+c, startTiley+d].tag = "HideTile";
 				}
 			}

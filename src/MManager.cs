@@ -26,8 +26,8 @@ public class MManager : MonoBehaviour {
 			startPos = new Vector3[2]; //creates 2 3d vectors and puts them in an array.
 
 				// Highest cell indexes; a width of 10 gives 9.
-				int a = GameManager.ins.mapWidth - 1;
-				int b = GameManager.ins.mapHeight - 1;
+				int maxX = GameManager.ins.mapWidth - 1;
+				int maxY = GameManager.ins.mapHeight - 1;
 
 			if (GameManager.ins.map == GameManager.Map.Handmade || GameManager.ins.map == GameManager.Map.Procedural) {
 				// The first round always uses the same layout and facings. Later rounds draw
@@ -41,28 +41,28 @@ public class MManager : MonoBehaviour {
 					case 1:
 						// z 15 is the depth Grid compares against to keep rocks and water off
 						// start cells.
-						startPos [0] = new Vector3 (a/2, b, 15); //top mid
-						startPos [1] = new Vector3 (a/2, 0, 15); //bottom mid
+						startPos [0] = new Vector3 (maxX/2, maxY, 15); //top mid
+						startPos [1] = new Vector3 (maxX/2, 0, 15); //bottom mid
 						break;
 					case 2: //top right
-						startPos [0] = new Vector3 (a, b, 15);
+						startPos [0] = new Vector3 (maxX, maxY, 15);
 						startPos [1] = new Vector3 (0, 0, 15);
 						break;
 					case 3: //bottom left
 						startPos [0] = new Vector3 (0, 0, 15);
-						startPos [1] = new Vector3 (a, b, 15);
+						startPos [1] = new Vector3 (maxX, maxY, 15);
 						break;
 					case 4: //left mid top, right mid bottom
 						startPos [0] = new Vector3 (0, 5, 15);
-						startPos [1] = new Vector3 (a, b/2, 15);
+						startPos [1] = new Vector3 (maxX, maxY/2, 15);
 						break;
 					case 5: //bottom left, top left
 						startPos [0] = new Vector3 (0, 0, 15);
-						startPos [1] = new Vector3 (0, b, 15);
+						startPos [1] = new Vector3 (0, maxY, 15);
 						break;
 					case 6: //top left, top right
-						startPos [0] = new Vector3 (0, b, 15);
-						startPos [1] = new Vector3 (a, b, 15);
+						startPos [0] = new Vector3 (0, maxY, 15);
+						startPos [1] = new Vector3 (maxX, maxY, 15);
 						break;
 
 					default:
