@@ -1,6 +1,6 @@
 namespace Game.Tests;
 
-/// <summary>Job 16: hide-and-seek: the coin toss, 30-second turns, the loser seeks next round.</summary>
+/// <summary>Hide-and-seek: the coin toss, 30-second turns, the loser seeks next round.</summary>
 public class HideSeekTests
 {
 	[Fact]

@@ -1,6 +1,6 @@
 namespace Game.Tests;
 
-/// <summary>Jobs 15 and 18: pause, resume, quit to the title, the Steam overlay.</summary>
+/// <summary>Pause, resume, quit to the title, the Steam overlay.</summary>
 public class PauseTests
 {
 	// From the title into a Normal round: seed 1 reaches Game at frame 1044 (the script is at
